@@ -1,0 +1,16 @@
+using Gizmox.WebGUI.Forms;
+using Gizmox.WebGUI.Forms.Themes;
+
+namespace ELVATEC.Themes
+{
+    public class ELVATECVista : Vista
+    {
+        private void InitializeComponent()
+        {
+        }
+
+        public ELVATECVista()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Gurock.SmartInspect;
+using telnorix;
+
+namespace ELVATEC.Base.Common
+{
+    public class Settings
+    {
+    }  
+
+  
+
+}

@@ -1,0 +1,16 @@
+using ELVATEC.Data;
+using ELVATEC.Base.Utils;
+
+namespace ELVATEC.BL
+{
+    public static class MenuItemData
+    {
+        /// <summary>
+        /// 获取菜单获取数据。
+        /// </summary>
+        public static MenuItem GetMenuData(int menuID)
+        {
+            return MenuItems.GetMenuData(menuID);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ELVATEC.BL
+{
+    internal class SmartInspectAspects
+    {
+    }
+}

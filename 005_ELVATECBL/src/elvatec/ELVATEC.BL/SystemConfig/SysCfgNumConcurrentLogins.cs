@@ -1,0 +1,22 @@
+using ELVATEC.Base.Interfaces;
+using ELVATEC.BL.Shared;
+using ELVATEC.Logging;
+using Gurock.SmartInspect;
+using SmartInspect.PostSharpAspects;
+using System;
+using System.Data.Entity;
+using ELVATEC.Base.Enums;
+namespace ELVATEC.BL.SystemConfig
+{
+    public class SysCfgNumConcurrentLogins : BaseSystemConfig, ISOPCSystemConfig
+    {
+        [Interceptor]
+        public SysCfgNumConcurrentLogins()
+        {
+
+        }
+        public override SysConfigTypes ConfigType { [Interceptor] get { return SysConfigTypes.SysCfgNumConcurrentLogins; } }
+
+        public Int32 NumConcurrentLogins { [Interceptor]get { return this.ConfigIntegerValue; } [Interceptor]set { this.ConfigIntegerValue = value; } }
+    }
+}

@@ -1,0 +1,20 @@
+using ELVATEC.Base.Model;
+using ELVATEC.Base.IRepository;
+using ELVATEC.Base.IService;
+using ELVATEC.Base.IUnitOfWork;
+using ELVATEC.Base;
+
+namespace ELVATEC.Data
+{
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+    using System.Data.Entity.Infrastructure;
+
+    public class DiaryRowRepository : GenericRepository<DiaryRow>
+    {
+
+        public DiaryRowRepository(Entities context) : base(context)
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using telnorix.EntityBase.Interfaces;
+namespace ELVATEC.Data
+{
+    public partial class User:IDetectChangesEntity
+    {
+        private string absenceReason;
+        private ICollection<UserFunction> tUserFunctions;
+        private ICollection<UserFunction> tUserFunctions1;
+        public string usr_absence_reason
+        {
+            get { return absenceReason; }
+            set { this.absenceReason = value; }
+        }
+        public virtual ICollection<UserFunction> t_user_functions
+        {
+            get { return tUserFunctions; }
+            set { tUserFunctions = value; }
+        }
+        public virtual ICollection<UserFunction> t_user_functions1
+        {
+            get { return tUserFunctions1; }
+            set { tUserFunctions1 = value; }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using telnorix.EntityBase.Linq;
+using ELVATEC.Base.IEntityBase;
+
+namespace ELVATEC.Data {
+	public class SessionRepository : GenericRepository<Session> {
+		public SessionRepository(Entities context)
+			: base(context) {
+		}
+	}
+}

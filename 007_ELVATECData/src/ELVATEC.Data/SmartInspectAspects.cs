@@ -1,0 +1,9 @@
+namespace ELVATEC.Data
+{
+    internal class SmartInspectAspects
+    {
+        public SmartInspectAspects()
+        {
+        }
+    }
+}
