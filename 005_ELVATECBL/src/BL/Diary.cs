@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
-using Microsoft.Practices.Unity;
+using LinqKit;
+using Unity;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
-using ELVATEC.Base.Resources;
 using ELVATEC.Data;
 using ELVATEC.BL.Helpers;
 using telnorix.Base;
@@ -231,7 +231,7 @@ namespace ELVATEC.BL
                subject += "Nuova segnalazione";
                using (UnitOfWork uow = UnityHelper.Container.Resolve<UnitOfWork>())
                {
-                  var repAlert = uow.AlertRepository.GetByID(diaryRow.tdr_task_id);
+                  var repAlert = uow.AlertRepository.GetByID(diaryRow.tdr_alert_id);
                   body = "Inserita nuova segnalazione.\r\n";
                   body += string.Format("Oggetto:{0}\r\n", repAlert.tal_subject);
                   body += string.Format("Localizzazione:{0}\r\n", repAlert.tal_event_location);

@@ -5,7 +5,6 @@ using System.Globalization;
 
 using PostSharp.Aspects;
 
-using LogHelperPS;
 using telnorix.EntityBase;
 using telnorix.EntityBase.Common;
 using ELVATEC.Data;
@@ -27,7 +26,7 @@ namespace ELVATEC.BL
                 {
                     var q = (from a in ent.Alerts select a);
                     if (filter == 0)
-                        rows = q.Where(a => a.tal_civil_protection_event_id.Equals(null)).ToList();
+                        rows = q.Where(a => a.tal_civil_protection_event_id == null).ToList();
                     else
                         rows = q.Where(a => a.tal_civil_protection_event_id == filter).ToList();
                 }

@@ -20,6 +20,8 @@ namespace ELVATEC.BL.Helpers
         public enum ERRORCODES
 		{
 			OK = 0,
+			NO_ERROR = 0,
+			UNKNOWN = -99,
 			CANNOT_LOAD_DLL = -1,
 			CANNOT_LOAD_FUNCTION = -2,
 			NOT_INITIALIZED =  -3,

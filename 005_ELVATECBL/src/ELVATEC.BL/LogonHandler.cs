@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using Gurock.SmartInspect;
 using ELVATEC.Base;
 using ELVATEC.Base.Enums;

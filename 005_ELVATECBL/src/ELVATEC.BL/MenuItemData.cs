@@ -1,5 +1,4 @@
 using ELVATEC.Data;
-using ELVATEC.Base.Utils;
 
 namespace ELVATEC.BL
 {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base;
 using ELVATEC.Base.Common;
 using ELVATEC.Base.Interfaces;
@@ -22,7 +22,7 @@ namespace ELVATEC.BL {
             var logonHandler = UnityHelper.Container.Resolve<ILogonHandler>();
             _user = logonHandler.CurrentUser;
             var isPartner = _user.Role == RoleTypes.Partner;
-            if (isPartner && _user.AccessType.ToLower() == Enums.LoginTypes.ADMINDOMAIN.ToString().ToLower()) {
+            if (isPartner && _user.AccessType.ToLower() == Base.Enums.LoginTypes.ADMINDOMAIN.ToString().ToLower()) {
                 _qry = context.MenuItemRepository.Get(x => x.smi_key == 1 || x.smi_key == 10);
             }
             else {

@@ -2,16 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using ELVATEC.Data;
 using ELVATEC.Base.Helpers;
-using ELVATEC.Base.Diagnostics;
 using System.Globalization;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using System.Web;
 using System.ComponentModel;
 using ELVATEC.Base.Enums;
-using ELVATEC.Base.Net;
 using ELVATEC.Base;
-using ELVATEC.BL.Exceptions;
 using System.Web.Hosting;
 using System.Net.Mail;
 

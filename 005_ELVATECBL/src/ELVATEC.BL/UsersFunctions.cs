@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using SmartInspect = Gurock.SmartInspect;
 

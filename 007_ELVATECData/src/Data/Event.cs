@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using telnorix.EntityBase.Interfaces;
 using System.Linq;
 using System.Linq.Expressions;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using PostSharp.Aspects;
 

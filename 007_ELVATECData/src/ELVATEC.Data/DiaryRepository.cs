@@ -1,7 +1,3 @@
-using ELVATEC.Base.Model;
-using ELVATEC.Base.IRepository;
-using ELVATEC.Base.IService;
-using ELVATEC.Base.IUnitOfWork;
 using ELVATEC.Base;
 
 namespace ELVATEC.Data

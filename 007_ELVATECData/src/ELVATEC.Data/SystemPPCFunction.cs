@@ -4,7 +4,7 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Linq;
 using telnorix.Base;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.EntityBase.Interfaces;
 using ELVATEC.Base;
 

@@ -1,5 +1,3 @@
-using telnorix.EntityBase.Linq;
-using ELVATEC.Base.IEntityBase;
 
 namespace ELVATEC.Data {
 	public class SystemPPCFunctionRepository : GenericRepository<SystemPPCFunction> {

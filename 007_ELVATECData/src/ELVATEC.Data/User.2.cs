@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.EntityBase.Interfaces;
 using ELVATEC.Base.Enums;
 using telnorix.EntityBase.Common;
 using System.Globalization;
-using telnorix.EntityBase.Aspects;
 using PostSharp.Aspects;
-using telnorix.EntityBase.Enums;
 
 namespace ELVATEC.Data
 {
@@ -68,7 +66,7 @@ namespace ELVATEC.Data
         /// <param name="statusChanged">true if the status has changed</param>
         /// <param name="permissionChanged">true if the permission has changed</param>
         /// <returns></returns>
-        public static bool GetChanges(User oldData, User newData, CultureInfo cultureInfo,int allData, out string diaryChangesReport, out Boolean statusChanged, out Boolean permissionChanged)
+        public static bool GetChanges(User oldData, User newData, CultureInfo cultureInfo,int allData, ref string diaryChangesReport, ref Boolean statusChanged, ref Boolean permissionChanged)
         {
             var hasChanged = false;
             statusChanged = false;

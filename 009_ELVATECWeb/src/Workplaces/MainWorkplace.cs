@@ -10,7 +10,6 @@ using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Base.Interfaces;
 
-using ELVATEC.Base.Resources;
 using ELVATEC.BL;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Common.Resources;

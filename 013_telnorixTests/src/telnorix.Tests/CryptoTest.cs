@@ -54,7 +54,7 @@ namespace telnorix.Tests
         [TestMethod()]
         public void TestExternalSalt()
         {
-            Microsoft.Practices.Unity.UnityContainerExtensions.RegisterInstance<Base.Interfaces.ICryptoSaltProvider>(Base.UnityHelper.Container, new TestCryptoSaltProvider());
+            Unity.UnityContainerExtensions.RegisterInstance<Base.Interfaces.ICryptoSaltProvider>(Base.UnityHelper.Container, new TestCryptoSaltProvider());
             TestInternalSalt();
         }
 

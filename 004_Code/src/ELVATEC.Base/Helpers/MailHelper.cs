@@ -59,7 +59,10 @@ namespace ELVATEC.Base.Helpers
             SMTP_LOGIN = 1,
             SMTP_PLAIN = 2,
             SMTP_NTLM = 3,
-            SMTP_CRAM_MD5 = 4
+            SMTP_CRAM_MD5 = 4,
+            // SMTP (callers)
+            DEFAULT_CREDENTIALS = SMTP_NONE,
+            LOGIN = SMTP_LOGIN
         }
 
         private const int DEFAULT_CONN_TIMEOUT = 5; // 5 seconds
@@ -405,7 +408,7 @@ namespace ELVATEC.Base.Helpers
         /// Send email
         /// </summary>
         public static ERRORCODES SendEmail(string server, int port, string username, string password, CONNECTION_TYPE connectionType, AUTHENTICATION_METHOD authMethod,
-                                           string sender, List<string> recipients, string subject, string body, out string error,
+                                           string sender, List<string> recipients, string subject, string body, ref string error,
                                            int connTimeout = DEFAULT_CONN_TIMEOUT, int readTimeout = DEFAULT_READ_TIMEOUT)
         {
             MailMan mailman;

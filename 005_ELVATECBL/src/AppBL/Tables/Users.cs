@@ -7,14 +7,13 @@ using System.Text;
 using System.ComponentModel;
 using System.Globalization;
 using System.Data.SqlClient;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using PostSharp.Aspects;
 using Gurock.SmartInspect;
 using ELVATEC.Base;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
-using ELVATEC.Base.Helpers.LogHelper;
 using ELVATEC.Data;
 
 namespace ELVATEC.BL
@@ -23,7 +22,7 @@ namespace ELVATEC.BL
     {
         public static List<UsersItem> Get(CultureInfo cultureInfo, string sortColumn, ListSortDirection sortDirection)
         {
-            Func<IQueryable<User>, IOrderedQueryable<User>> orderBy = q => q.OrderByDescending(r => r.usr_lastname);
+            Func<IQueryable<Data.User>, IOrderedQueryable<Data.User>> orderBy = q => q.OrderByDescending(r => r.usr_lastname);
             switch (sortColumn.ToUpper())
             {
                 case "COLUSERNAME":
@@ -81,7 +80,7 @@ namespace ELVATEC.BL
                     orderBy,
                     ""
                 );
-                foreach (User user in users)
+                foreach (Data.User user in users)
                 {
                     string status = ((UserStatus)user.usr_is_present).ToString();
                     string absenceReason = string.Empty;
@@ -123,9 +122,9 @@ namespace ELVATEC.BL
             }
         }
 
-        public static User GetById(int userId)
+        public static Data.User GetById(int userId)
         {
-            User retVal = null;
+            Data.User retVal = null;
             UnitOfWork unitOfWork;
             using (unitOfWork = UnityHelper.Container.Resolve<UnitOfWork>())
             {
@@ -134,7 +133,7 @@ namespace ELVATEC.BL
             return retVal;
         }
 
-        public static int Delete(User userToDelete, int agentId, out string errMsgs)
+        public static int Delete(Data.User userToDelete, int agentId, out string errMsgs)
         {
             int retVal = 0;
             errMsgs = string.Empty;
@@ -173,7 +172,7 @@ namespace ELVATEC.BL
             return retVal;
         }
 
-        public static int Save(User user, out string errMsgs)
+        public static int Save(Data.User user, out string errMsgs)
         {
             int retVal = 0;
             errMsgs = string.Empty;
@@ -213,7 +212,7 @@ namespace ELVATEC.BL
             return retVal;
         }
 
-        public static bool CheckCapability(User user, int capId = 0)
+        public static bool CheckCapability(Data.User user, int capId = 0)
         {
             bool retVal = true;
             int capAdmin = 0;
@@ -300,7 +299,7 @@ AND t_users.usr_is_deleted = 0";
         {
             int retVal = 0;
             errMsgs = string.Empty;
-            User user = null;
+            Data.User user = null;
 
             try
             {

@@ -1,5 +1,5 @@
 using Chilkat;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Win32;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Data;

@@ -1,10 +1,6 @@
 using PostSharp.Aspects;
 using ELVATEC.Base.Enums;
-using ELVATEC.Base.Exceptions.Persistence;
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.Interfaces.Aspects;
-using ELVATEC.Base.Localization;
-using ELVATEC.BL.Aspects;
 
 namespace ELVATEC.BL.SystemConfig
 {

@@ -1,7 +1,6 @@
 namespace ELVATEC.BL.SystemConfig
 {
     using ELVATEC.Data;
-    using ELVATEC.Data.SystemConfig;
     using System.Data.Entity;
 
     public partial class SysConfigGlobal

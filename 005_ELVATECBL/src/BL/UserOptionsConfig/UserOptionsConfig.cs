@@ -1,7 +1,7 @@
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Data;
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using ELVATEC.Base.Enums;
 
@@ -39,78 +39,78 @@ namespace ELVATEC.BL.UserOptionsConfig
         [FieldOption("SW_AccNumItemToDisplay")]
         public int AccNumItemToDisplay
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue1(); }
+            set { SetIntOptionValue1(value); }
         }
 
         [FieldOption("SW_AccMsgMultipartFormat")]
         public string AccMsgMultipartFormat
         {
-            get { return LocalOptionsCollection.GetLocalOption<string>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetStringOptionValue2(); }
+            set { SetStringOptionValue2(value); }
         }
         [FieldOption("SW_AccShowPrevPaneHeader")]
         public int AccShowPrevPaneHeader
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue3(); }
+            set { SetIntOptionValue3(value); }
         }
         
         [FieldOption("SW_AccLocalDateFormat")]
         public string AccLocalDateFormat
         {
-            get { return LocalOptionsCollection.GetLocalOption<string>(); }
-            set { LocalOptionsCollection.SetLocalOption(value);  }
+            get { return GetStringOptionValue4(); }
+            set { SetStringOptionValue4(value); }
         }
 
         [FieldOption("SW_AccLocalNumberFormat")]
         public string AccLocalNumberFormat
         {
-            get { return LocalOptionsCollection.GetLocalOption<string>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetStringOptionValue5(); }
+            set { SetStringOptionValue5(value); }
         }
 
         [FieldOption("SW_AccLocalFirstWeekDay")]
         public int AccLocalFirstWeekDay
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue6(); }
+            set { SetIntOptionValue6(value); }
         }
 
         [FieldOption("SW_AccSendFullHeaders")]
         public int AccSendFullHeaders
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue7(); }
+            set { SetIntOptionValue7(value); }
         }
 
         [FieldOption("SW_AccShowTips")]
         public int AccShowTips
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue8(); }
+            set { SetIntOptionValue8(value); }
         }
 
         [FieldOption("SW_AccLastTip")]
         public int AccLastTip
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue9(); }
+            set { SetIntOptionValue9(value); }
         }
 
 #region MenuOptions
         [FieldOption("MOP_Gener")]
         public int AccViewTabDoGener
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue10(); }
+            set { SetIntOptionValue10(value); }
         }
 
         [FieldOption("MOP_Admin")]
         public int AccViewTabDoAdmin
         {
-            get { return LocalOptionsCollection.GetLocalOption<int>(); }
-            set { LocalOptionsCollection.SetLocalOption(value); }
+            get { return GetIntOptionValue11(); }
+            set { SetIntOptionValue11(value); }
         }
         #endregion
         #endregion

@@ -1,4 +1,3 @@
-using telnorix.Base.Execption;
 using PostSharp.Aspects;
 using telnorix.Application;
 using ELVATEC;
@@ -35,11 +34,6 @@ namespace ELVATEC.BL.SystemConfig
         public static SysCfgMdaemonLicenceType MdaemonLicenceType
         {
             get { return GetConfig<SysCfgMdaemonLicenceType>(); }
-        }
-
-        public static SysCfgMdaemonLicenceOwner MdaemonLicenceOwner
-        {
-            get { return GetConfig<SysCfgMdaemonLicenceOwner>(); }
         }
     }
 }

@@ -10,7 +10,7 @@ using ELVATEC.Data;
 using telnorix.Base;
 using telnorix.EntityBase.Common;
 using Gurock.SmartInspect;
-using Microsoft.Practices.Unity;
+using Unity;
 using PostSharp.Extensibility;
 
 
@@ -110,7 +110,7 @@ namespace ELVATEC.BL
                 var conn = (SqlConnection)entities.Database.Connection;
                 var cmd = new SqlCommand();
                 cmd.CommandType = CommandType.Text;
-                cmd.CommandTimeout = SystemConfigVarValue.Get(Enums.SysConfigTypes.DBCommandTimeout);
+                cmd.CommandTimeout = SystemConfigVarValue.Get(Base.Enums.SysConfigTypes.DBCommandTimeout);
                 cmd.Connection = conn;
                 List<SqlParameter> paramList = new List<SqlParameter>();
                 string sqlCmd = string.Empty;
@@ -235,7 +235,7 @@ WHERE tap_key = @tapKey";
                 var conn = (SqlConnection)entities.Database.Connection;
                 var cmd = new SqlCommand();
                 cmd.CommandType = CommandType.Text;
-                cmd.CommandTimeout = SystemConfigVarValue.Get(Enums.SysConfigTypes.DBCommandTimeout);
+                cmd.CommandTimeout = SystemConfigVarValue.Get(Base.Enums.SysConfigTypes.DBCommandTimeout);
                 cmd.Connection = conn;
                 List<SqlParameter> paramList = new List<SqlParameter>();
                 string sqlCmd = string.Empty;

@@ -5,7 +5,6 @@ namespace ELVATEC.BL
     using System.Text;
     using ELVATEC.Data;
     using System.Globalization;
-    using ELVATEC.Base.Const;
 
     public static class TranslationHelper
     {

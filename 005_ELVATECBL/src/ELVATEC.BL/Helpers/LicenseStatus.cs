@@ -1,5 +1,5 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using PostSharp.Aspects;
 using PostSharp.Extensibility;
 using Gurock.SmartInspect;

@@ -2,7 +2,6 @@ namespace ELVATEC.BL.SystemConfig
 {
     using System;
     using ELVATEC.Base.Interfaces;
-    using ELVATEC.Base.Attribute;
     using ELVATEC.Base.Enums;
     /// <summary>
     /// 邮件系统 : mdaemon 授权用户容量

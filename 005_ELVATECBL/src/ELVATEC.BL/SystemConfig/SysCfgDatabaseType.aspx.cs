@@ -1,6 +1,5 @@
 namespace ELVATEC.BL.SystemConfig
 {
-    using ELVATEC.Base.Events;
     using ELVATEC.Base.Interfaces;
     using ELVATEC.Base.Enums;
     using BL;

@@ -1,13 +1,5 @@
-using ELVATEC.Base.Utils;
-using ELVATEC.Base.Log.ICore;
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.BLHelper;
-using ELVATEC.Base.Constant;
-using ELVATEC.Base.Log;
 using ELVATEC.Base.Enums;
-using ELVATEC.Base.Exceptions;
-using ELVATEC.Base.Log.Logging;
-using ELVATEC.BL.EntityList;
 
 namespace ELVATEC.BL.SystemConfig
 {

@@ -8,12 +8,11 @@ using PostSharp.Aspects;
 
 using Gurock.SmartInspect;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Aspects;
-using ELVATEC.Base.Implementations;
 using ELVATEC.Data;
 
 using telnorix.Base;

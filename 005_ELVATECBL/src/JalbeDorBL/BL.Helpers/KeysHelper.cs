@@ -7,36 +7,6 @@ namespace ELVATEC.BL.Helpers
 {
     public partial class KeysHelper : IDisposable
     {
-        public enum LICENSESTATUS
-        {
-            Initializing=0,
-            NoLicense,
-            BadLicense,
-            LicenseOK,
-            Error,
-            NeedActivationKey
-        }
-
-        public enum LICENSETYPE
-        {
-            Expirable=0,
-            Original,
-            Mixed,
-            Before,
-            Demo,
-            Null
-        }
-
-        public enum PRODUCTCODE
-        {
-            BookChaserModella=0,
-            BookChaserKube,
-            BookChaserYummy,
-            BookChaserYummyMob,
-            KalendarPlusPro,
-            Null
-        }
-
         public enum LICENSETOKEN
         {
             VersionCode=0,
@@ -57,42 +27,34 @@ namespace ELVATEC.BL.Helpers
             Flags
         }
 
-        public enum ACTIVATIONSTATUS
-        {
-            NeedActivation = 0,
-            NoActivation,
-            Activated,
-            NoActivationWillNotBeNeedAnyMore
-        }
+        private INIT_FUNC _KeyInit;
+        private VERIFY_FUNC _KeyVerify;
+        private FINALIZE_FUNC _KeyFinalize;
+        private GET_INT_FUNC _getVersion;
 
-        private INIT_FUNC KeyInit;
-        private VERIFY_FUNC KeyVerify;
-        private FINALIZE_FUNC KeyFinalize;
-        private GET_INT_FUNC getVersion;
+        private GET_STRING_FUNC _getLicenseKey;
+        private GET_STRING_FUNC _getLicenseOwner;
+        private GET_INT_FUNC _getLicenseProd;
 
-        private GET_STRING_FUNC getLicenseKey;
-        private GET_STRING_FUNC getLicenseOwner;
-        private GET_INT_FUNC getLicenseProd;
+        private GET_INT_FUNC _getLicenseType;
+        private GET_INT_FUNC _getProductCode;
 
-        private GET_INT_FUNC getLicenseType;
-        private GET_INT_FUNC getProductCode;
+        private GET_LONG_FUNC _getExpiryDate;
+        private GET_STRING_FUNC _getErrorString;
 
-        private GET_LONG_FUNC getExpiryDate;
-        private GET_STRING_FUNC getErrorString;
-
-        private GET_INT_FUNC getLicenseNumber;
-        private GET_INT_FUNC getUsersNumber;
-        private GET_INT_FUNC getRemoteUsersNumber;
-        private GET_INT_FUNC getRecipientsNumber;
-        private GET_INT_FUNC getUnlimited;
-        private GET_INT_FUNC getNeedActivation;
-        private GET_UINT_FUNC getFlags;
+        private GET_INT_FUNC _getLicenseNumber;
+        private GET_INT_FUNC _getUsersNumber;
+        private GET_INT_FUNC _getRemoteUsersNumber;
+        private GET_INT_FUNC _getRecipientsNumber;
+        private GET_INT_FUNC _getUnlimited;
+        private GET_INT_FUNC _getNeedActivation;
+        private GET_UINT_FUNC _getFlags;
 
         private bool _initialized;
         private bool _disposed;
         private int _hKeysLibrary;
         private string _keysDllPath;
-        private List<string> _MACAddresses;
+        private List<string> _macAddresses = new List<string>();
 
         // Import the function in the DLL
         [DllImport("kernel32.dll")]

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ELVATEC.Data;
 using ELVATEC.Base.Interfaces;
 using telnorix.Base;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL.UserOptionsConfig;
 using ELVATEC.Base;
 

@@ -7,7 +7,7 @@ Systemglobale Einstellungen
  
 ////////////////////////////////////////////////////////////////////////////////*/
 
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Data;
 using telnorix.Base;
 

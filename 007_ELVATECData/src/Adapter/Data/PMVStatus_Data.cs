@@ -13,7 +13,7 @@ namespace ELVATEC.Data
         {
 			_checkSum = string.Empty;
 
-			PmvId = 0;
+			tps_pmv_id = 0;
 			tps_status = 1;
 			tps_alert_level = "t";
 
@@ -26,7 +26,7 @@ namespace ELVATEC.Data
 			set;
 		}
 		
-		public int PmvId
+		public int tps_pmv_id
 		{
 			get;
 			set;

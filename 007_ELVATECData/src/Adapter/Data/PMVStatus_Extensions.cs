@@ -28,7 +28,7 @@ namespace ELVATEC.Data
 			StringBuilder strState = new StringBuilder();
 
             strState.Append(tps_key);
-			strState.Append(PmvId);
+			strState.Append(tps_pmv_id);
 			strState.Append(tps_status);
 			strState.Append(tps_text);
 			strState.Append(tps_insert_date);

@@ -6,13 +6,11 @@ namespace ELVATEC.Data
     using System.Data;
     using System.Data.Entity;
     using System.Data.Entity.Infrastructure;
-    using System.Data.Objects;
-    using System.Data.Objects.DataClasses;
-    using System.Data.EntityClient;
-    using System.Data.Objects.SqlClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
     using telnorix.EntityBase.Interfaces;
     using PostSharp.Aspects;
-    using telnorix.Base.Services;
     
     using Gurock.SmartInspect;
     using PostSharp.Aspects.Advices;

@@ -5,7 +5,6 @@ namespace ELVATEC.Data
 	using System.Linq;
 	using System.Text;
 	using ELVATEC.Base;
-	using ELVATEC.Base.Proxy;
 	using System.ComponentModel.DataAnnotations;
 	using System.ComponentModel;
 	using telnorix.Base;
@@ -16,7 +15,7 @@ namespace ELVATEC.Data
 	using telnorix.EntityBase.Interfaces;
 	using ELVATEC.Base.Interfaces;
 
-	[ELVATEC.Base.Logging.BackupDataPreparation.DisplayGroup(Resources.SystemConfigurations), Display(Name = "SystemConfig" + "_Name", Description = "SystemConfig" + "_Description", ResourceType = typeof(Resources)),
+	[ELVATEC.Base.Logging.BackupDataPreparation.DisplayGroup(Resources.SystemConfigurations),
 	AppIgnore]
 	public class SystemConfig : ELVATEC.Base.Interfaces.ISystemConfig, telnorix.EntityBase.Interfaces.IDetectChangesEntity, telnorix.EntityBase.Interfaces.IValidatingEntity
 	{

@@ -6,7 +6,6 @@ using PostSharp.Aspects.Dependencies;
 
 
 using telnorix.Base;
-using telnorix.EntityBase.Concrete;
 using telnorix.EntityBase.Interfaces;
 
 

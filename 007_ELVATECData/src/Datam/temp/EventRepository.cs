@@ -15,7 +15,7 @@ namespace ELVATEC.Data
         public EventRepository(Entities context)
             : base(context)
         {
-            this.ObjectSet.MergeOption = System.Data.Objects.MergeOption.NoTracking;
+            this.ObjectSet.MergeOption = System.Data.Entity.Core.Objects.MergeOption.NoTracking;
         }
 
     }

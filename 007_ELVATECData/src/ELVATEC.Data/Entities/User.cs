@@ -4,9 +4,6 @@ namespace ELVATEC.Data
 {
     public partial class User:IDetectChangesEntity
     {
-        private string absenceReason;
-        private ICollection<UserFunction> tUserFunctions;
-        private ICollection<UserFunction> tUserFunctions1;
         public string usr_absence_reason
         {
             get { return absenceReason; }

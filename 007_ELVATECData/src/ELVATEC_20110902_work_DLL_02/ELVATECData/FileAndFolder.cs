@@ -9,7 +9,7 @@ namespace ELVATEC.Data
 
     using telnorix.Base;
     using ELVATEC.Base.Enums;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     [Serializable]
     public class FileAndFolder : IDetectChangesEntity

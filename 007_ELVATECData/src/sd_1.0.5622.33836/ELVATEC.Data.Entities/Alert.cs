@@ -7,7 +7,7 @@ namespace ELVATEC.Data
     using global::LinqKit;
     using System.Data.Entity;
     using global::telnorix.Base;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Linq;
     
 public partial class Alert : IDetectChangesEntity

@@ -3,7 +3,7 @@ namespace ELVATEC.Data
 using System.Data.Entity;
 
 using telnorix.EntityBase;
-using EntityState = System.Data.EntityState;
+using EntityState = System.Data.Entity.EntityState;
 using ELVATEC.Base;
 using System.Xml.Serialization;
 

@@ -4,7 +4,6 @@ using Gizmox.WebGUI.Forms;
 using ELVATEC.BL;
 using ELVATEC.Controls;
 using ELVATEC.Data;
-using ELVATEC.Type;
 using Gurock.SmartInspect;
 
 namespace ELVATEC.Modules

@@ -6,6 +6,8 @@ using ELVATEC.Data;
 using Gizmox.WebGUI.Forms;
 using telnorix.Application.MenuBase.Interfaces;
 using ELVATEC.Base.Common;
+using EventHandler = System.EventHandler;
+using Exception = System.Exception;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Interfaces;
 using Gizmox.WebGUI.Common.Resources;

@@ -100,7 +100,7 @@ namespace ELVATEC.Web.Applications
             }
         }
 
-        public Exception ExceptionHelper { get; set; }
+        public System.Exception ExceptionHelper { get; set; }
 
         private void ReserArguments()
         {

@@ -6,9 +6,7 @@ using Gizmox.WebGUI.Common.Resources;
 using telnorix.Application.Interfaces;
 using telnorix.Base.Enums;
 using telnorix.WebGUI.Entities.Interfaces;
-using telnorix.WebGUI.Interfaces;
 using telnorix.Base;
-using telnorix.Application.Base;
 
 namespace telnorix.WebGUI.Entities.Controllers
 {

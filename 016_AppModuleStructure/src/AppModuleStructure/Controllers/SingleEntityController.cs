@@ -1,16 +1,12 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using telnorix.Application.Base;
 using telnorix.Application.Interfaces;
 using telnorix.Base;
 using telnorix.Base.Enums;
 using telnorix.Base.Interfaces;
 using telnorix.WebGUI.Entities.Interfaces;
-using telnorix.WebGUI.Forms.Base;
-using telnorix.WebGUI.Interfaces;
 using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
-using telnorix.WebGUI.Components;
 
 namespace telnorix.WebGUI.Entities.Controllers
 {

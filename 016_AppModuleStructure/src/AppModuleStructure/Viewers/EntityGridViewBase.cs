@@ -9,8 +9,6 @@ using telnorix.Base;
 using telnorix.Base.Interfaces;
 using telnorix.WebGUI.Common;
 using telnorix.WebGUI.Entities.Interfaces;
-using telnorix.WebGUI.Interfaces;
-using telnorix.WebGUI.Components;
 
 namespace telnorix.WebGUI.Entities.Viewers
 {

@@ -6,14 +6,11 @@ using System.Linq;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
-using telnorix.Application.Base;
 using telnorix.Application.Interfaces;
 using telnorix.Base;
 using telnorix.Base.Enums;
 using telnorix.Base.Interfaces;
 using telnorix.WebGUI.Entities.Interfaces;
-using telnorix.WebGUI.Interfaces;
-using telnorix.WebGUI.Components;
 
 namespace telnorix.WebGUI.Entities.Viewers
 {

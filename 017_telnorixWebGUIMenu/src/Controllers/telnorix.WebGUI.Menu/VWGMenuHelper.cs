@@ -16,7 +16,7 @@ namespace telnorix.WebGUI.Menu {
                 string resourceClass = ConfigurationManager.AppSettings["DefaultMenuIconAssemblyClass"];
                 Type resourceType = null;
                 if (!String.IsNullOrEmpty(resourceFile)) {
-                    ReflectionHelper.TryCreateTypeFromClassName(out resourceType, resourceClass);
+                    ReflectionHelper.TryCreateTypeFromClassName(ref resourceType, resourceClass);
                     m_defaultIcon = VWGHelper.GetIcon(resourceFile, resourceType);
                 }
 

@@ -11,7 +11,7 @@ using System.Drawing;
 
 namespace telnorix.WebGUI.Menu.Tree
 {
-    public enum TreeExpandMode { TreeMode, MenuMode }
+    public enum TreeExpandMode { TreeMode, MenuMode, Expand = TreeMode, Collapse = MenuMode, Single = MenuMode }
 
     public class TreeMenu : TreeView, IAppMenu
     {

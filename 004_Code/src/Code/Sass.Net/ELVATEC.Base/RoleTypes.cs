@@ -20,7 +20,19 @@ namespace ELVATEC.Base
         /// <summary>
         /// Amministratore di funzioni
         /// </summary>
-        FunctionManager = 3
+        FunctionManager = 3,
+        /// <summary>
+        /// Amministratore (come SystemAdministrator)
+        /// </summary>
+        Administrator = SystemAdministrator,
+        ADMIN = SystemAdministrator,
+        /// <summary>
+        /// Nessun ruolo
+        /// </summary>
+        None = 4,
+        SystemUser = 5,
+        Partner = 6,
+        Content = 7
 
     };
 

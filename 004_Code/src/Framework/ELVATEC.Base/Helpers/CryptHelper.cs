@@ -10,14 +10,11 @@ namespace ELVATEC.Base.Helpers
 {
     public class CryptHelper : IDisposable
     {
-        [StructLayout(LayoutKind.Explicit, Size = 12)]
+        [StructLayout(LayoutKind.Sequential)]
         public struct KEY_ST
         {
-            [FieldOffset(0)]
             public IntPtr key;
-            [FieldOffset(4)]
             public uint len;
-            [FieldOffset(8)]
             public uint code;
 
             public KEY_ST(byte[] key, uint code)
@@ -56,6 +53,7 @@ namespace ELVATEC.Base.Helpers
 
         public enum ERRORCODES : int {
             OK                      = 0,
+            ERR_NONE                = OK,
             CANNOT_LOAD_DLL         = 1,
             CANNOT_LOAD_FUNCTION    = 2,
             UNSUPPORTED_ENCODING    = 3,
@@ -321,7 +319,7 @@ namespace ELVATEC.Base.Helpers
             return retcode;
         }
 
-        public ERRORCODES Encrypt(string inputString, string keyString, out string outputHexString, uint keycode = 0, CODEPAGES encodeinfo = CODEPAGES.UTF8)
+        public ERRORCODES Encrypt(string inputString, string keyString, ref string outputHexString, uint keycode = 0, CODEPAGES encodeinfo = CODEPAGES.UTF8)
         {
             outputHexString = String.Empty;
 
@@ -510,7 +508,7 @@ namespace ELVATEC.Base.Helpers
             return retcodeError;
         }
 
-        public ERRORCODES Decrypt(string inputHexString, string keyString, out string outputString, uint keycode = 0)
+        public ERRORCODES Decrypt(string inputHexString, string keyString, ref string outputString, uint keycode = 0)
         {
             outputString = String.Empty;
 

@@ -1,5 +1,4 @@
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.Enum;
 
 namespace ELVATEC.Base.Common
 {

@@ -23,7 +23,7 @@ namespace ELVATEC.Base.Helpers {
 		/// <summary>
 		/// Copy a file
 		/// </summary>
-		public static int FileCopy(string src, string dst, bool overwrite, out string errMsg) {
+		public static int FileCopy(string src, string dst, bool overwrite, ref string errMsg) {
 			errMsg = string.Empty;
 			try {
 				File.Copy(src, dst, overwrite);

@@ -1,9 +1,6 @@
-using ELVATEC.Data.DAO;
 using ELVATEC.BL.SystemConfig;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.FrameWork;
-using ELVATEC.Data.Model.TableModel;
 
 
 namespace ELVATEC.BL.SystemConfig

@@ -18,8 +18,8 @@ namespace ELVATEC.BL.UserOptionsConfig
             /// </summary>
             public int AccViewTabDoOptio
             {
-                get;
-                set;
+                get { return GetIntOptionValue12(); }
+                set { SetIntOptionValue12(value); }
             }
 
 
@@ -28,8 +28,8 @@ namespace ELVATEC.BL.UserOptionsConfig
             /// </summary>
             public int AccButOnlyImages
             {
-                get;
-                set;
+                get { return GetIntOptionValue13(); }
+                set { SetIntOptionValue13(value); }
             }
 
 
@@ -38,38 +38,38 @@ namespace ELVATEC.BL.UserOptionsConfig
             /// </summary>
             public int AccShowSend
             {
-                get;
-                set;
+                get { return GetIntOptionValue14(); }
+                set { SetIntOptionValue14(value); }
             }
             public int AccShowToInbox
             {
-                get;
-                set;
+                get { return GetIntOptionValue15(); }
+                set { SetIntOptionValue15(value); }
             }
             public int AccShowOpen
             {
-                get;
-                set;
+                get { return GetIntOptionValue16(); }
+                set { SetIntOptionValue16(value); }
             }
             public int AccShowPrint
             {
-                get;
-                set;
+                get { return GetIntOptionValue17(); }
+                set { SetIntOptionValue17(value); }
             }
             public int AccShowDownload
             {
-                get;
-                set;
+                get { return GetIntOptionValue18(); }
+                set { SetIntOptionValue18(value); }
             }
             public int AccShowHeader
             {
-                get;
-                set;
+                get { return GetIntOptionValue19(); }
+                set { SetIntOptionValue19(value); }
             }
             public int AccShowExport
             {
-                get;
-                set;
+                get { return GetIntOptionValue20(); }
+                set { SetIntOptionValue20(value); }
             }
 
             /// <summary>
@@ -77,8 +77,8 @@ namespace ELVATEC.BL.UserOptionsConfig
             /// </summary>
             public string AccAttachmentFormat
             {
-                get;
-                set;
+                get { return GetStringOptionValue21(); }
+                set { SetStringOptionValue21(value); }
             }
 
 
@@ -87,8 +87,8 @@ namespace ELVATEC.BL.UserOptionsConfig
             /// </summary>
             public int AccEntireWordSearch
             {
-                get;
-                set;
+                get { return GetIntOptionValue22(); }
+                set { SetIntOptionValue22(value); }
             }
         #endregion
 
@@ -99,8 +99,8 @@ namespace ELVATEC.BL.UserOptionsConfig
         /// </summary>
         public string SearchColsWidth
         {
-            get;
-            set;
+            get { return GetStringOptionValue23(); }
+            set { SetStringOptionValue23(value); }
         }
 
 
@@ -109,8 +109,8 @@ namespace ELVATEC.BL.UserOptionsConfig
         /// </summary>
         public int MostUsedWordsNum
         {
-            get;
-            set;
+            get { return GetIntOptionValue24(); }
+            set { SetIntOptionValue24(value); }
         }
 
 
@@ -119,8 +119,8 @@ namespace ELVATEC.BL.UserOptionsConfig
         /// </summary>
         public int ShowMessagePreview
         {
-            get;
-            set;
+            get { return GetIntOptionValue25(); }
+            set { SetIntOptionValue25(value); }
         }
 
 
@@ -129,8 +129,8 @@ namespace ELVATEC.BL.UserOptionsConfig
         /// </summary>
         public int EnableExportSplit
         {
-            get;
-            set;
+            get { return GetIntOptionValue26(); }
+            set { SetIntOptionValue26(value); }
         }
 
 

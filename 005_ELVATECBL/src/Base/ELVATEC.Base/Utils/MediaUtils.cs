@@ -10,7 +10,7 @@ using ELVATEC.Data;
 
 using PostSharp.Aspects;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace ELVATEC.BL
 {

@@ -1,7 +1,6 @@
 namespace ELVATEC.BL.SystemConfig
 {
     using Base.Enums;
-    using DAL;
     using Base.Interfaces;
 
     public class SysCfgDeactivationLink : BaseSystemConfig, ISOPCSystemConfig

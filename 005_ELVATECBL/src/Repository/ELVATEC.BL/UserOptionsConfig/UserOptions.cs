@@ -1,5 +1,4 @@
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.Managers;
 using ELVATEC.Data;
 using ELVATEC.Base.Enums;
 using telnorix.Base;

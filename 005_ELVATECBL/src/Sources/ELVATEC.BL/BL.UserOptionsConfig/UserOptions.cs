@@ -5,10 +5,10 @@ using ELVATEC.Base.Interfaces;
 using ELVATEC.Data;
 using ELVATEC.Base.Enums;
 using telnorix.Base;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace ELVATEC.BL.UserOptionsConfig {
-	public class UserOptions : IUserOptions {
+	public partial class UserOptions : IUserOptions {
 
 		private int _userID;
 		private Dictionary<OptionTypes, Option> _options;

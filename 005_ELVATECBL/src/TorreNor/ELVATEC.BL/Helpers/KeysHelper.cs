@@ -51,7 +51,7 @@ namespace ELVATEC.BL.Helpers
 
                 bool isActivate = false;
 
-                foreach (string macAddress in _MACAddresses)
+                foreach (string macAddress in LoadMacAddresses())
                 {
                     lCrypt.HashAlgorithm = "md5";
                     lCrypt.EncodingMode = "hex";

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using PostSharp.Aspects;
 using ELVATEC.Data;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 
 namespace ELVATEC.BL

@@ -1,6 +1,7 @@
 using Gurock.SmartInspect;
 using Gurock.SmartInspect.PostSharp;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -29,7 +30,7 @@ namespace ELVATEC.BL
             {
                 using (Entities entities = new Entities())
                 {
-                    IQueryable<ELVATEC.Data.Event> source = entities.Events.Join<ELVATEC.Data.Event, ELVATEC.Data.Alert, int?, EventAlertPair<ELVATEC.Data.Event, ELVATEC.Data.Alert>>((IEnumerable<ELVATEC.Data.Alert>)entities.Alerts, (Expression<Func<ELVATEC.Data.Event, int?>>)(e => e.tce_key), (Expression<Func<ELVATEC.Data.Alert, int?>>)(a => a.tal_civil_protection_event_id), (Expression<Func<ELVATEC.Data.Event, ELVATEC.Data.Alert, EventAlertPair<ELVATEC.Data.Event, ELVATEC.Data.Alert>>>)((e, a) => new EventAlertPair<ELVATEC.Data.Event, ELVATEC.Data.Alert>(e, a))).Where(h => h.a.tal_status < (short)10).Select(h => h.e);
+                    IQueryable<ELVATEC.Data.Event> source = entities.Events.Join(entities.Alerts, e => (int?)e.tce_key, a => a.tal_civil_protection_event_id, (e, a) => new { e, a }).Where(h => h.a.tal_status < (short)10).Select(h => h.e);
                     eventDBList = (IEnumerable<ELVATEC.Data.Event>) source.Distinct().ToList<ELVATEC.Data.Event>();
                 }
             }

@@ -1,5 +1,6 @@
 using Gurock.SmartInspect.PostSharp;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using ELVATEC.Data;
 using System;
 using System.Linq;

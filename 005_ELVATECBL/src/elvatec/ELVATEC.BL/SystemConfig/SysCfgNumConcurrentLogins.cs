@@ -1,8 +1,5 @@
 using ELVATEC.Base.Interfaces;
-using ELVATEC.BL.Shared;
-using ELVATEC.Logging;
 using Gurock.SmartInspect;
-using SmartInspect.PostSharpAspects;
 using System;
 using System.Data.Entity;
 using ELVATEC.Base.Enums;

@@ -1,7 +1,5 @@
 using System.Data.Entity;
 using System.Linq.Expressions;
-using telnorix.Base.Communication;
-using telnorix.Data.Entities;
 using telnorix.EntityBase;
 using PostSharp.Aspects;
 

@@ -1,6 +1,4 @@
 using System.Data.Entity;
-using telnorix.Base.Communication;
-using telnorix.Data.Entities;
 using telnorix.EntityBase;
 using PostSharp.Aspects;
 

@@ -6,7 +6,7 @@ using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Text;
 using telnorix.EntityBase.Interfaces;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Advices;
 

@@ -3,9 +3,9 @@ namespace ELVATEC.Data
 	using System;
 	using System.Data.Entity;
 	using System.Data.Entity.ModelConfiguration;
-	using System.Data.EntityClient;
-	using System.Data.Objects;
-	using System.Data.Objects.DataClasses;
+	using System.Data.Entity.Core.EntityClient;
+	using System.Data.Entity.Core.Objects;
+	using System.Data.Entity.Core.Objects.DataClasses;
 	using System.Data.SqlTypes;
 	using System.Linq.Expressions;
 	using telnorix.EntityBase;
@@ -16,7 +16,6 @@ namespace ELVATEC.Data
     /// <summary>
     ///Alerta - Alert
     /// </summary>
-    [Serializable]
     public partial class Alert :  IDetectChangesEntity
     {
     	/// <summary>

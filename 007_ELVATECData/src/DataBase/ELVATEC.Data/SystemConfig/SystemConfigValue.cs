@@ -1,5 +1,6 @@
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using ELVATEC.Base.Enums;
 using telnorix.Base;
 using System;

@@ -5,10 +5,6 @@ namespace ELVATEC.Data
     public partial class Alert
         : IDetectChangesEntity
     {
-        private string alertEventSubtypeOther;
-        private int rowCount;
-        private string closureNote;
-
         public string tal_alertevent_subtype_other
         {
             get { return alertEventSubtypeOther; }

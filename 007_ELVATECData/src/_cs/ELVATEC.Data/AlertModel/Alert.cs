@@ -2,8 +2,6 @@ using System;
 using telnorix.EntityBase;
 using telnorix.EntityBase.Interfaces;
 using telnorix.Base;
-using telnorix.Base.Criteria;
-using telnorix.Base.Criteria.Interface;
 using System.ComponentModel.DataAnnotations;
 using ELVATEC.Base;
 using ELVATEC.Data;

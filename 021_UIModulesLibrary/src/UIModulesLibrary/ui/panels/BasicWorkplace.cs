@@ -133,7 +133,7 @@ namespace telnorix.WebGUI.UIPanel
 
                 if (res != null)
                 {
-                    SetActiveModule(module);
+                    SetActiveModule(res);
                 }
             }
 

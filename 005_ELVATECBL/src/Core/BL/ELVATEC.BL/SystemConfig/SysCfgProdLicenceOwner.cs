@@ -7,9 +7,6 @@ using PostSharp.Aspects;
 using System.Xml.Serialization;
 using PostSharp.Log;
 using Gurock.SmartInspect;
-using telnorix.Base.AOP;
-using telnorix.Base.AopUtil;
-using ELVATEC.Base.AOP;
 
 namespace ELVATEC.BL.SystemConfig
 {

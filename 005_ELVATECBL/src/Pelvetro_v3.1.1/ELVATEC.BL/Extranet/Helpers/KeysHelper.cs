@@ -1,10 +1,6 @@
 using PostSharp.Aspects;
 using ELVATEC.Base.Common;
-using ELVATEC.Base.Graphics;
-using ELVATEC.Base.I18N;  
 using ELVATEC.Data;
-using ELVATEC.Data.Permissions;
-using ELVATEC.Data.Tables;
 using System;  
 using System.Runtime.InteropServices;
 
@@ -43,7 +39,7 @@ namespace ELVATEC.BL.Helpers
                 }
 
                 // Load the DLL
-                this._hKeysLibrary = this.TryLoadLibrary(this._keysDllPath);
+                this._hKeysLibrary = TryLoadLibrary(this._keysDllPath);
                 if (this._hKeysLibrary == 0)
                 {
                     throw new ELVATEC.Base.Common.Exception(string.Format("Cannot load {0}",
@@ -174,7 +170,7 @@ namespace ELVATEC.BL.Helpers
                 {
                     if (this._hKeysLibrary != 0)
                     {
-                        this.UnloadLibrary(this._hKeysLibrary);
+                        UnloadLibrary(this._hKeysLibrary);
                         this._hKeysLibrary = 0;
                     }
 

@@ -7,7 +7,6 @@ using System.Text;
 using telnorix.Base;
 using PostSharp.Aspects;
 using ELVATEC.Base;
-using ELVATEC.Tools;
 
 namespace ELVATEC.Data
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.Text;
-using ELVATEC.Base.MobileDTO;
 using ELVATEC.Base;
 using telnorix.EntityBase.Interfaces;
-using ELVATEC.Data.ModelConfiguration;
 using telnorix.Base;
 
 

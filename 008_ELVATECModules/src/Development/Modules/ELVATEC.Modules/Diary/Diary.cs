@@ -25,6 +25,7 @@ namespace ELVATEC.Modules
 
     using ELVATEC.BL;
     using ELVATEC.Base.Common;
+    using EventHandler = System.EventHandler;
     using ELVATEC.Base.Helpers;
     using ELVATEC.Base.Interfaces;
     using ELVATEC.Controls;

@@ -1,4 +1,3 @@
-using telnorix.Base.OperationLayer;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Base;

@@ -112,7 +112,7 @@ namespace ELVATEC.Base.Helpers
                     rslt_crpto = uCrypt.Initialize();
                     if (rslt_crpto == CryptHelper.ERRORCODES.OK)
                     {
-                        rslt_crpto = uCrypt.Decrypt(share_pwd, CryptKeyString.GetValue(), out plaintext);
+                        rslt_crpto = uCrypt.Decrypt(share_pwd, CryptKeyString.GetValue(), ref plaintext);
                     }
                 }
 

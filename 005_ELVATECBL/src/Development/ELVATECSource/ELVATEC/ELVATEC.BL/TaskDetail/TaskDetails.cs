@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using ELVATEC.Data;
-using Microsoft.Practices.Unity;
-using telnorix.Base.Logging;
+using Unity;
 using telnorix.Base;
 using System.Globalization;
-using telnorix.Utility;
 using PostSharp.Aspects;
-using ELVATEC.BL.Logging;
 
 namespace ELVATEC.BL
 {

@@ -9,34 +9,8 @@ using System.Linq;
 
 namespace ELVATEC.Data
 {
-   [Serializable]
-    public class User : IDetectChangesEntity
+    public partial class User : IDetectChangesEntity
     {
-        #region Champs
-        private string _checkSum;
-        private ICollection<PMVCommand> pmvCommands;
-        private ICollection<DiaryRow> diaryRows;
-        #endregion
-
-      #region Les colonnes
-
-      public Int32 usr_key { get; set; }
-      public string usr_login { get; set; }
-      public string usr_password { get; set; }
-      public string usr_firstname { get; set; }
-      public string usr_lastname { get; set; }
-      public Int16 usr_is_present { get; set; }
-      public string usr_email { get; set; }
-      public string usr_mobile_number { get; set; }
-      public Int16 usr_is_sys_admin { get; set; }
-      public Int16 usr_is_user_manager { get; set; }
-      public Int16 usr_is_function_manager { get; set; }
-      public Int16 usr_is_deleted { get; set; }
-      public DateTime? usr_deleting_date { get; set; }
-      public Int32? usr_deleting_agent { get; set; }
-      public string usr_absence_reason { get; set; }
-
-      #endregion
 
       #region Les Collections
 

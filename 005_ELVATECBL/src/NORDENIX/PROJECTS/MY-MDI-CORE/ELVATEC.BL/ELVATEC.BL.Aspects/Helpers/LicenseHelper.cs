@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 using Chilkat;
 using Gurock.SmartInspect;
-using comELVATEC;
-using comELVATEC.HelpersELVATEC;
 using System.Net.Sockets;
 using System.Management;
 using System.Data.Common;
@@ -14,7 +12,6 @@ using System.Xml.Linq;
 using telnorix.Base;
 using telnorix.WebGUI.Common;
 using ELVATEC.BL;
-using ELVATEC.Base.Data;
 using PostSharp.Aspects;
 
 namespace ELVATEC.BL.Helpers

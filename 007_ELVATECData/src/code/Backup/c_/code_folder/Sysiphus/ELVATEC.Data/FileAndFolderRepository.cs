@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PostSharp.Patterns.Diagnostics;
 using ELVATEC.Data;
-using ELVATEC.Data.Extensions;
-using ELVATEC.Data.EntityBase;
 using System.Data.SqlClient;
 using System.Data;
 using ELVATEC.Base.Helpers;

@@ -1,0 +1,12 @@
+namespace ELVATEC.Base.Enums
+{
+    /// <summary>
+    /// Lingue dell'applicazione
+    /// </summary>
+    public enum Languages
+    {
+        IT,
+        FR,
+        DE
+    }
+}

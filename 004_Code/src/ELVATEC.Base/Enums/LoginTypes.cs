@@ -1,0 +1,13 @@
+namespace ELVATEC.Base.Enums
+{
+    /// <summary>
+    /// Tipi di accesso al sistema
+    /// </summary>
+    public enum LoginTypes
+    {
+        Local = 0,
+        ADMINDOMAIN,
+        CONSULTANT,
+        Ruolo
+    }
+}

@@ -1,0 +1,13 @@
+namespace ELVATEC.Base.Enums
+{
+    /// <summary>
+    /// Stati di un compito (tta_status, ttd_taskstatus_id); il nome è la chiave della risorsa
+    /// </summary>
+    public enum TaskStatus
+    {
+        Open = 1,
+        Assigned = 2,
+        Closed = 3,
+        Archived = 4
+    }
+}

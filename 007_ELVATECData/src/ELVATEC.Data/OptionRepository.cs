@@ -1,0 +1,7 @@
+namespace ELVATEC.Data {
+	public class OptionRepository : GenericRepository<Option> {
+		public OptionRepository(Entities context)
+			: base(context) {
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ELVATEC.Data {
+	public class SystemDiaryRowTypeRepository : GenericRepository<SystemDiaryRowType> {
+		public SystemDiaryRowTypeRepository(Entities context)
+			: base(context) {
+		}
+	}
+}

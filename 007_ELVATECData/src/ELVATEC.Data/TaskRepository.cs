@@ -1,0 +1,7 @@
+namespace ELVATEC.Data {
+	public class TaskRepository : GenericRepository<Task> {
+		public TaskRepository(Entities context)
+			: base(context) {
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ELVATEC.Data {
+	public class ViewFuncionUserRepository : GenericRepository<ViewFuncionUser> {
+		public ViewFuncionUserRepository(Entities context)
+			: base(context) {
+		}
+	}
+}
