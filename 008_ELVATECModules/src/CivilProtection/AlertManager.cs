@@ -12,7 +12,6 @@ using System.Linq;
 using System.Web;
 using telnorix.EntityBase.Common;
 using telnorix.Application;
-using ELVATEC.Base.ErrorManagementConfiguration;
 
 namespace ELVATEC.Modules
 {

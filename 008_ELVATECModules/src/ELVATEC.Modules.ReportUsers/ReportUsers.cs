@@ -10,7 +10,7 @@ using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
 using Gurock.SmartInspect;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Reporting.WebForms;
 using ELVATEC.BL;
 using ELVATEC.BL.Helpers;
@@ -18,11 +18,9 @@ using ELVATEC.Base;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Data;
-using ELVATEC.Data.Helpers;
 using telnorix.Base;
 using telnorix.EntityBase;
 using telnorix.WebGUI.Common;
-using telnorix.WebGUI.MVP;
 using telnorix.WebGUI.UIPanel;
 
 namespace ELVATEC.Modules
@@ -170,10 +168,10 @@ namespace ELVATEC.Modules
         {
             ImageResourceHandle resNotePadImg = new ImageResourceHandle("Common.notePadImg.png");
 
-            User user = null;
+            ELVATEC.Data.User user = null;
             foreach (DataGridViewRow dataGridViewRow in this.dgvUsers.Rows)
             {
-                user = dataGridViewRow.Cells[this.colRefObject.Index].Value as User;
+                user = dataGridViewRow.Cells[this.colRefObject.Index].Value as ELVATEC.Data.User;
 
                 int colStatusIndex = this.colStatus.Index;
                 DataGridViewCell dataGridViewCell = dataGridViewRow.Cells[colStatusIndex];
@@ -231,7 +229,7 @@ namespace ELVATEC.Modules
             try
             {
                 PictureBox pb = sender as PictureBox;
-                var user = pb.Tag as User;
+                var user = pb.Tag as ELVATEC.Data.User;
                 if (user != null && user.usr_is_present == 0 && !string.IsNullOrEmpty(user.usr_absence_reason))
                 {
                     NotificationHelper.ShowInfo(user.usr_absence_reason, null);

@@ -1,18 +1,16 @@
 using System;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
 using ELVATEC.BL.Helpers;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Base.Interfaces;
-using ELVATEC.Base.PostSharp;
 using ELVATEC.Data;
 using telnorix.Base;
 using System.Collections.Generic;
 using ELVATEC.Base;
-using ELVATEC.Base.Core;
 using ELVATEC.BL.SystemConfig;
 using ELVATEC.Controls;
 using telnorix.WebGUI.Common;
@@ -255,7 +253,7 @@ namespace ELVATEC.Modules
                     if (_old_login != txtLogin.Text) { diaryLogMessage += String.Format("\t\t\t\tLogin:{0}==>{1}\r\n", _old_login, txtLogin.Text); }
                     if (_old_smtp_pw != _new_smtp_pw) { diaryLogMessage += String.Format("\t\t\t\tPassword modificata\r\n"); }
                     if (_old_connection_type != (int)cboConnection.SelectedValue) { diaryLogMessage += String.Format("\t\t\t\tTipo di connessione:{0}==>{1}\r\n", ((ConnectionTypes)_old_connection_type).GetDescription(), ((ConnectionTypes)cboConnection.SelectedValue).GetDescription()); }
-                    Diary.WriteDiaryLog(diaryModuleId, diaryDate, _loggedUser.CurrentUser.UserID, null, null, null, diaryLogMessage);
+                    ELVATEC.BL.Diary.WriteDiaryLog(diaryModuleId, diaryDate, _loggedUser.CurrentUser.UserID, null, null, null, diaryLogMessage);
                 }
 
             }

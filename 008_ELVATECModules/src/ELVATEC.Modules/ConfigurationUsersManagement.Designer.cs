@@ -608,53 +608,5 @@ namespace ELVATEC.Modules
 
         #endregion
 
-        private Gizmox.WebGUI.Forms.DataGridView dgvUsers;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colId;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colUserName;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colStatus;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colLoggedIn;
-        private Gizmox.WebGUI.Forms.BindingSource bsUsersList;
-        private Gizmox.WebGUI.Forms.Button btnView;
-        private Gizmox.WebGUI.Forms.Panel pnlUserData;
-        private Gizmox.WebGUI.Forms.TextBox txtPasswordConfirm;
-        private Gizmox.WebGUI.Forms.Label lblPasswordConfirm;
-        private Gizmox.WebGUI.Forms.Label lblIsPresent;
-        private Gizmox.WebGUI.Forms.CheckBox chkIsPresent;
-        private Gizmox.WebGUI.Forms.Label lblPassword;
-        private Gizmox.WebGUI.Forms.TextBox txtPassword;
-        private Gizmox.WebGUI.Forms.TextBox txtLogin;
-        private Gizmox.WebGUI.Forms.Label lblLogin;
-        private Gizmox.WebGUI.Forms.TextBox txtMobileNumber;
-        private Gizmox.WebGUI.Forms.Label lblMobileNumber;
-        private Gizmox.WebGUI.Forms.Label lblEmail;
-        private Gizmox.WebGUI.Forms.TextBox txtEmail;
-        private Gizmox.WebGUI.Forms.TextBox txtLastName;
-        private Gizmox.WebGUI.Forms.Label lblLastName;
-        private Gizmox.WebGUI.Forms.Button btnSave;
-        private Gizmox.WebGUI.Forms.Label lblFirstName;
-        private Gizmox.WebGUI.Forms.TextBox txtFirstName;
-        private Gizmox.WebGUI.Forms.Panel pnlIsSysAdmin;
-        private Gizmox.WebGUI.Forms.Label lblIsSysAdmin;
-        private Gizmox.WebGUI.Forms.CheckBox chkIsSysAdmin;
-        private Gizmox.WebGUI.Forms.Panel pnlIsUserManager;
-        private Gizmox.WebGUI.Forms.Label lblIsFunctionManager;
-        private Gizmox.WebGUI.Forms.CheckBox chkIsUserManager;
-        private Gizmox.WebGUI.Forms.Panel pnlIsFunctionManager;
-        private Gizmox.WebGUI.Forms.Label lblIsUserManager;
-        private Gizmox.WebGUI.Forms.CheckBox chkIsFunctionManager;
-        private Gizmox.WebGUI.Forms.Button btnNew;
-        private Gizmox.WebGUI.Forms.Button btnDelete;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colEmail;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colMobileNumber;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colIsSysAdmin;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colIsUserManager;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colIsFunctionManager;
-        private Gizmox.WebGUI.Forms.DataGridViewTextBoxColumn colRefObject;
-        private Gizmox.WebGUI.Forms.Panel pnlUsersSearch;
-        private Gizmox.WebGUI.Forms.Label lblAbsenceReason;
-        private Gizmox.WebGUI.Forms.TextBox txtAbsenceReason;
-        private Gizmox.WebGUI.Forms.BindingSource bsUser;
-        private ELVATEC.Controls.ErrorProvider EP;
-
     }
 }

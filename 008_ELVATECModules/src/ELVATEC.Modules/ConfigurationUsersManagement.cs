@@ -72,7 +72,7 @@ namespace ELVATEC.Modules
             {
                 string error = string.Empty;
 
-                int ret = Users.Delete(this._selectedUser, this._currentUser.UserID, ref error);
+                int ret = Users.Delete(this._selectedUser, this._currentUser.UserID, out error);
 
                 if (ret == 0)
                 {
@@ -85,7 +85,7 @@ namespace ELVATEC.Modules
                     // Scrittura nel diario
                     logMessage = string.Format("L'utente {0} (login: {2}) ha eliminato l'utente {1}.", this._currentUser.UserRealName, this._selectedUser.UserName, this._currentUser.Username);
 
-                    Diary.WriteDiaryLog(
+                    ELVATEC.BL.Diary.WriteDiaryLog(
                         templateId,
                         logDate,
                         this._currentUser.UserID,

@@ -2,12 +2,10 @@ using System;
 using ELVATEC.Base.Enums;
 using ELVATEC.Data;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
-using ELVATEC.Controls.Exceptions;
 using telnorix.Base;
 using telnorix.WebGUI.Common;
-using telnorix.WebGUI.UIInterfaces;
 using System.Collections.Generic;
 
 namespace ELVATEC.Modules

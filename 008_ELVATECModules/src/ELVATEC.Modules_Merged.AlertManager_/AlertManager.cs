@@ -5,7 +5,7 @@ namespace ELVATEC.Modules
     using System.Drawing;
     using Gizmox.WebGUI.Common;
     using Gizmox.WebGUI.Forms;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using telnorix.Application;
     using telnorix.Application.Interfaces;
     using telnorix.Base;
@@ -121,7 +121,7 @@ namespace ELVATEC.Modules
                                                 oldDescription,
                                                 _cpEvent.tce_description,
                                                 _loggedUser.CurrentUser.Username);
-                    Diary.WriteDiaryLog((int)Diary.ActionCode.Change_pc_event,
+                    ELVATEC.BL.Diary.WriteDiaryLog((int)ELVATEC.BL.Diary.ActionCode.Change_pc_event,
                                          timeOfModification,
                                          _loggedUser.CurrentUser.UserID,
                                          _cpEvent.tce_key,

@@ -26,7 +26,7 @@ using telnorix.WebGUI.UIPanel;
 using ELVATEC.Data;
 using ELVATEC.Web.MenuGenerators;
 using ELVATEC.Modules;
-using Microsoft.Practices.Unity;
+using Unity;
 using MenuItem = ELVATEC.Data.MenuItem;
 using MenuEntryDefinition = ELVATEC.Base.Common.MenuEntryDefinition;
 

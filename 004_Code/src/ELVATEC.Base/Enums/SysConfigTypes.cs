@@ -10,7 +10,7 @@ namespace ELVATEC.Base.Enums
     /// </summary>
     public enum SysConfigTypes
     {
-        [Description("Applicazione disponibile (1) o non disponibile (0)")]
+        [Description("Applicazione disponibile (0) o non disponibile (altro valore)")]
         AppStatus = 1,
         [Description("Intervallo in secondi per il controllo delle nuove attività")]
         NewActivitiesCheckInterval = 15,

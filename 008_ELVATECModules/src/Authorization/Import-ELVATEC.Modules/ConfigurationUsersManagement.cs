@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Forms;
-using telnorix.WebGUI.Components;
 using ELVATEC.BL;
-using ELVATEC.UIPanel;
 using PostSharp.Aspects;
 using ELVATEC.Data;
 using ELVATEC.Controls;
 using ELVATEC.Base.Helpers;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 
 namespace ELVATEC.Modules

@@ -17,7 +17,7 @@ using ELVATEC.Controls;
 
 
 using telnorix.Base;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base.Helpers;
 
 

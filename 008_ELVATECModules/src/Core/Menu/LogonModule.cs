@@ -15,9 +15,8 @@ namespace ELVATEC.Modules
     using global::System.Reflection;
     using Gizmox.WebGUI.Forms.Util;
     using telnorix.WebGUI.Common;
-    using telnorix.WebGUI.WVEGComponents;
     using telnorix.Base;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Summary description for LogonModule.
@@ -165,7 +164,7 @@ namespace ELVATEC.Modules
             lblError.Text = string.Empty;
             LogonERRORCODES result = default(LogonERRORCODES);
             string errMsg = string.Empty;
-            result = _logonHandler.Logon(txtLoginId.Text, txtPassword.Text, default(LoginTypes), ref errMsg);
+            result = _logonHandler.Logon(txtLoginId.Text, txtPassword.Text, default(LoginTypes), out errMsg);
             switch (result)
             {
                 case LogonERRORCODES.ExpiredPwd:

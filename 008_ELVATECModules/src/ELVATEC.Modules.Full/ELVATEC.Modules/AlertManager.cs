@@ -6,7 +6,6 @@ using Gizmox.WebGUI.Forms;
 using ELVATEC.Controls;
 using ELVATEC.Data;
 using ELVATEC.Base;
-using telnorix.MenuBase;
 
 namespace ELVATEC.Modules
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base.Interfaces;
 using ELVATEC.BL;
 using ELVATEC.Data;

@@ -55,7 +55,7 @@ namespace ELVATEC.Modules
                     operation = 2020;  // "update alert"
                 }
                 changeMessage += Alerts.GetChanges(_alertObjInitialVal, _alertObj, _dateTimeFormat, _cultureInfo);
-                Diary.WriteDiaryLog(operation, referenceDate, _loggedUser.CurrentUser.UserID, _alertObj.tal_civil_protection_event_id,
+                ELVATEC.BL.Diary.WriteDiaryLog(operation, referenceDate, _loggedUser.CurrentUser.UserID, _alertObj.tal_civil_protection_event_id,
                             _alertObj.tal_key, null, changeMessage);
 
                 if (ev == 0)
@@ -100,7 +100,7 @@ namespace ELVATEC.Modules
                             protocolID = string.Empty;
                             dbmsMessage = string.Empty;
                             // querying db for protocol id
-                            ret = AlertEvents.GetProtocolID(ref protocolID, ref error, ref dbmsMessage);
+                            ret = AlertEvents.GetProtocolID(out protocolID, out error, out dbmsMessage);
                             if (ret == 0)  // returned ref number is OK
                             {
                                 SiAuto.Main.LogDebug("Generated protocol id={0}.", protocolID);                 
@@ -118,7 +118,7 @@ namespace ELVATEC.Modules
                             if (_alertObj.tal_key != 0)
                             {   // now queries to have protocol id
                                 dbmsMessage = string.Empty;
-                                ret = AlertEvents.UpdateProtocol(_alertObj, error, ref dbmsMessage);
+                                ret = AlertEvents.UpdateProtocol(_alertObj, error, out dbmsMessage);
                                 if (ret > 0)
                                     SiAuto.Main.LogDebug("Error updating protocol row for alert with id={0}: {1}", _alertObj.tal_key, dbmsMessage);
 

@@ -4,14 +4,12 @@ using System.Web;
 
 using ELVATEC.Data;
 using ELVATEC.BL;
-using ELVATEC.BL.Reports;
-using ELVATEC.BL.Exceptions;
 using ELVATEC.Controls;
 
 using telnorix.Application;
 using telnorix.Base;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Documents;
@@ -91,7 +89,7 @@ namespace ELVATEC.Modules
                 DateTime _currentDate = this._newTaskObj.tta_insert_date;
                 String _logMessage = String.Format("L'utente {0} (login: {3}) ha assegnato alla funzione {1} una nuova azione per la segnalazione '{2}':", this._loggedUser.CurrentUser.UserRealName, this.cboAssignee.Text, this._alertObj.tal_subject, this._loggedUser.CurrentUser.Username);
                 _logMessage += String.Format("\r\n{0}\r\n", this._newTaskObj.tta_description);
-                Diary.WriteDiaryLog(3000, _currentDate, this._loggedUser.CurrentUser.UserID, this._alertObj.tal_civil_protection_event_id, this._alertObj.tal_key, this._newTaskObj.tta_key, _logMessage);
+                ELVATEC.BL.Diary.WriteDiaryLog(3000, _currentDate, this._loggedUser.CurrentUser.UserID, this._alertObj.tal_civil_protection_event_id, this._alertObj.tal_key, this._newTaskObj.tta_key, _logMessage);
 
                 // visualised data on grid
                 this.ShowMessage(true);
@@ -173,7 +171,7 @@ namespace ELVATEC.Modules
                     // write diary log
                     DateTime _currentDate = DateTime.Now;
                     String _logMessage = String.Format("L'utente {0} (login: {2}) ha preso in carico la segnalazione '{1}'.\r\n", this._loggedUser.CurrentUser.UserRealName, this._alertObj.tal_subject, this._loggedUser.CurrentUser.Username);
-                    Diary.WriteDiaryLog(2030, _currentDate, this._loggedUser.CurrentUser.UserID, null, this._alertObj.tal_key, null, _logMessage);
+                    ELVATEC.BL.Diary.WriteDiaryLog(2030, _currentDate, this._loggedUser.CurrentUser.UserID, null, this._alertObj.tal_key, null, _logMessage);
                 }
             }
             catch { throw; }

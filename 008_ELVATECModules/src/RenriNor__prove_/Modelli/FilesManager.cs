@@ -13,7 +13,7 @@ using ELVATEC.Base.Interfaces;
 using Gizmox.WebGUI.Common.Resources;
 using ELVATEC.Base.Helpers;
 using telnorix.Base;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace ELVATEC.Modules
 {
@@ -488,7 +488,7 @@ namespace ELVATEC.Modules
                         DateTime cdate = DateTime.Now;
                         int log_key = 7060;
                         string log_data = String.Format("L'utente {0} (login: {2}) ha aperto il link '{1}'.", _loggedUser.CurrentUser.UserRealName, file.tff_url, _loggedUser.CurrentUser.Username);
-                        Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
+                        ELVATEC.BL.Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
                     }
                     #endregion
                     #region download uploaded file
@@ -513,7 +513,7 @@ namespace ELVATEC.Modules
                                 DateTime cdate = DateTime.Now;
                                 int log_key = 7060;
                                 string log_data = String.Format("L'utente {0} (login: {2}) ha scaricato il file '{1}'.", _loggedUser.CurrentUser.UserRealName, filePath, _loggedUser.CurrentUser.Username);
-                                Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
+                                ELVATEC.BL.Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
                             }
                             else { Gurock.SmartInspect.SiAuto.Main.LogError("Error: file does not exist:[{0}]", filePath); }
                         }
@@ -554,7 +554,7 @@ namespace ELVATEC.Modules
                     log_data = "L'utente {0} (login: {2}) ha eliminato il file '{1}'.";
                 }
                 log_data = string.Format(log_data, _loggedUser.CurrentUser.UserRealName, file.tff_name, _loggedUser.CurrentUser.Username);
-                Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
+                ELVATEC.BL.Diary.WriteDiaryLog(log_key, cdate, _loggedUser.CurrentUser.UserID, null, null, null, log_data);
 
                 //refresh list
                 if (file != null)

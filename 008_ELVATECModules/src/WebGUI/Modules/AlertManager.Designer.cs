@@ -3,8 +3,7 @@ using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Forms;
 using ELVATEC.BL;
 using ELVATEC.Data;
-using ELVATEC.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using Gurock.SmartInspect;
 
 namespace ELVATEC.Modules

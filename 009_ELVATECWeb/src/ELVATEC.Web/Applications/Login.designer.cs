@@ -1,7 +1,6 @@
 using Gurock.SmartInspect;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
-using ELVATEC.Base.CommonInternal;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Modules;

@@ -12,7 +12,7 @@ using ELVATEC.Base.Common;
 using telnorix.WebGUI.Common;
 using ELVATEC.Base.Enums;
 using ELVATEC.Web.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using telnorix.Base;
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Base.Helpers;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base;
 using ELVATEC.Base.Enums;
 using ELVATEC.BL;
@@ -117,9 +117,9 @@ namespace ELVATEC.Web.MenuGenerators
             string _themeModule = typeof(ThemesChangeModule).AssemblyQualifiedName;
 
             
-            List<EnumHelper<Themes>> _themesList = EnumHelper.GetEnumList<Themes>();
+            List<EnumHelper<ELVATEC.Base.Enums.Themes>> _themesList = EnumHelper.GetEnumList<ELVATEC.Base.Enums.Themes>();
 
-            foreach (EnumHelper<Themes> _e in _themesList)
+            foreach (EnumHelper<ELVATEC.Base.Enums.Themes> _e in _themesList)
             {
                 IAppMenuEntryDefinition[] _tList = new IAppMenuEntryDefinition[]
                             {       

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
 using ELVATEC.Data;
 using System.Collections.Generic;

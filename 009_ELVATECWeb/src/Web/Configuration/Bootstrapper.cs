@@ -7,7 +7,7 @@ using telnorix.Base;
 using telnorix.Base.Interfaces;
 using telnorix.ServLocator;
 using telnorix.WebGUI.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Modules;
 using ELVATEC.Base.Excel;
 

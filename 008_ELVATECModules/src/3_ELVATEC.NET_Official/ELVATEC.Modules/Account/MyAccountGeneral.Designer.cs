@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base.Helpers;
 using ELVATEC.BL;
 using ELVATEC.Data;
@@ -9,9 +9,9 @@ using telnorix.Base;
 
 namespace ELVATEC.Modules {
     public class MyAccountGeneral : BaseModule {
-        private User _userData;
+        private ELVATEC.Data.User _userData;
         private ILogonHandler _loggedUser;
-        private User _oldUserData;
+        private ELVATEC.Data.User _oldUserData;
         private CultureInfo _cultureInfo;
 
         private System.ComponentModel.IContainer components;
@@ -63,7 +63,7 @@ namespace ELVATEC.Modules {
         }
 
         private void SetSysAdminCopy() {
-            _oldUserData = ObjectCopier.Clone<User>(_userData);
+            _oldUserData = ObjectCopier.Clone<ELVATEC.Data.User>(_userData);
         }
 
         private void btnSave_Click(object sender, EventArgs e) {
@@ -73,13 +73,13 @@ namespace ELVATEC.Modules {
             bool firstFlag = false;
             bool secondFlag = false;
             string changes = string.Empty;
-            bool hasChanges = User.GetChanges(_oldUserData, _userData, _cultureInfo, 1, ref changes, ref firstFlag, ref secondFlag);
+            bool hasChanges = ELVATEC.Data.User.GetChanges(_oldUserData, _userData, _cultureInfo, 1, ref changes, ref firstFlag, ref secondFlag);
             if (hasChanges) {
                 DateTime now = DateTime.Now;
                 int diaryCode = 5010;
                 string message = string.Format("L'utente {0} (login: {1}) ha cambiato i propri dati personali.", _loggedUser.CurrentUser.UserRealName, _loggedUser.CurrentUser.Username);
                 message += changes;
-                Diary.WriteDiaryLog(diaryCode, now, _loggedUser.CurrentUser.UserID, null, null, null, message);
+                ELVATEC.BL.Diary.WriteDiaryLog(diaryCode, now, _loggedUser.CurrentUser.UserID, null, null, null, message);
             }
         }
 
@@ -180,7 +180,7 @@ namespace ELVATEC.Modules {
             // 
             // bsUser
             // 
-            this.bsUser.DataSource = typeof(User);
+            this.bsUser.DataSource = typeof(ELVATEC.Data.User);
             // 
             // lblLoginValue
             // 

@@ -6,9 +6,6 @@ using Gizmox.WebGUI.Forms;
 using ELVATEC.BL;
 using ELVATEC.Controls;
 using ELVATEC.Data;
-using ELVATEC.Localization.Generic;
-using ELVATEC.Localization.Sidebar;
-using ELVATEC.Modules.Properties;
 using telnorix.Application;
 using telnorix.EntityBase;
 

@@ -7,7 +7,7 @@ namespace ELVATEC.Modules
     using Data;
     using Gizmox.WebGUI.Forms;
     using BL.Helpers;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.ComponentModel;
     using Enums = Base.Enums;
     using telnorix.Application.MenuBase.Interfaces;

@@ -6,10 +6,7 @@ using Gizmox.WebGUI.Forms;
 using ELVATEC.Data;
 using telnorix.Base;
 using telnorix.EntityBase;
-using ELVATEC.Shared.ENUM;
-using ELVATEC.Controls.AutoComplete;
-using ELVATEC.BL.UsersManagement;
-using Microsoft.Practices.Unity;
+using Unity;
 
 using ELVATEC.BL;
 

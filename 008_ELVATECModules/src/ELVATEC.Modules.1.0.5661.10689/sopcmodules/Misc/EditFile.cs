@@ -2,7 +2,7 @@ using System;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
 using ELVATEC.BL;
@@ -89,7 +89,7 @@ namespace ELVATEC.Modules
 
 			using (UnitOfWork uow = telnorix.Base.UnityHelper.Container.Resolve<UnitOfWork>())
 			{
-				User author = null;
+				ELVATEC.Data.User author = null;
 
 				if (_fileOrFolder != null)
 				{
@@ -180,7 +180,7 @@ namespace ELVATEC.Modules
 						DateTime now = DateTime.Now;
 						int modul = 7050;
 						string dlgText = string.Format("L'utente {0} (login: {2}) ha caricato il file '{1}'.", _loggedUser.CurrentUser.UserRealName, txtUrl.Text, _loggedUser.CurrentUser.Username);
-						Diary.WriteDiaryLog(modul, now, _loggedUser.CurrentUser.UserID, dialogText: dlgText);
+						ELVATEC.BL.Diary.WriteDiaryLog(modul, now, _loggedUser.CurrentUser.UserID, dialogText: dlgText);
 					}
 				}
 			}
@@ -306,7 +306,7 @@ namespace ELVATEC.Modules
 							}
 							dlgText = string.Format(dlgText, _loggedUser.CurrentUser.UserRealName, _fileOrFolder.tff_name, _loggedUser.CurrentUser.Username);
 							dlgText += FileAndFolder.GetChanges(_oldFileOrFolder, _fileOrFolder, _dateTimeFormat);
-							Diary.WriteDiaryLog(modul, now, _loggedUser.CurrentUser.UserID, dialogText: dlgText);
+							ELVATEC.BL.Diary.WriteDiaryLog(modul, now, _loggedUser.CurrentUser.UserID, dialogText: dlgText);
 
 							this.DialogResult = Gizmox.WebGUI.Forms.DialogResult.OK;
 						}

@@ -5,9 +5,7 @@ using Gizmox.WebGUI.Common.Resources;
 using Gizmox.WebGUI.Forms;
 using ELVATEC.BL;
 using ELVATEC.BL.Helpers;
-using ELVATEC.Controls.Base;
 using ELVATEC.Data;
-using ELVATEC.Application;
 
 namespace ELVATEC.Modules
 {
@@ -51,10 +49,10 @@ namespace ELVATEC.Modules
         {
             ResourceHandle notePad = new ImageResourceHandle("Common.notePadImg.png");
 
-            User us = null;
+            ELVATEC.Data.User us = null;
             foreach (DataGridViewRow row in dgvUsers.Rows)
             {
-                us = row.Cells[colRefObject.Index].Value as User;
+                us = row.Cells[colRefObject.Index].Value as ELVATEC.Data.User;
                 int statusColIdx = colStatus.Index;
                 DataGridViewCell cell = row.Cells[statusColIdx];
                 DataGridViewCellPanel pnl = cell.Panel;
@@ -114,7 +112,7 @@ namespace ELVATEC.Modules
             try
             {
                 PictureBox pic = sender as PictureBox;
-                User us = pic.Tag as User;
+                ELVATEC.Data.User us = pic.Tag as ELVATEC.Data.User;
                 if (us != null)
                 {
                     if (us.usr_is_present == 0 && !string.IsNullOrEmpty(us.usr_absence_reason))

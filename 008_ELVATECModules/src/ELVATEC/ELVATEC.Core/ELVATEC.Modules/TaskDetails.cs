@@ -7,7 +7,7 @@ using Gizmox.WebGUI.Forms;
 using ELVATEC.Base.Enums;
 using ELVATEC.Base.Helpers;
 using ELVATEC.BL;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Globalization;
 using ELVATEC.Base.Interfaces;
 using ELVATEC.Data;
@@ -165,7 +165,7 @@ namespace ELVATEC.Modules
                             int filterId;
                             String taskChanges = Task.GetChanges(_task, _dateTimeFormat, _cultureInfo, _loggedUser.CurrentUser, out filterId);
 
-                            Diary.WriteDiaryLog(filterId, diaryInsertDate, _loggedUser.CurrentUser.UserID, _task.AlertRefObj.tal_civil_protection_event_id, _task.tta_alert_id, _task.tta_key, taskChanges);
+                            ELVATEC.BL.Diary.WriteDiaryLog(filterId, diaryInsertDate, _loggedUser.CurrentUser.UserID, _task.AlertRefObj.tal_civil_protection_event_id, _task.tta_alert_id, _task.tta_key, taskChanges);
                         }
                     }
 

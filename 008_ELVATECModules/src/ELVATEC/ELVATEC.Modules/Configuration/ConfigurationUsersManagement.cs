@@ -6,7 +6,6 @@ using ELVATEC.Data;
 using ELVATEC.Controls;
 using ELVATEC.Base.Helpers;
 using telnorix.EntityBase;
-using telnorix.WebGUI.UIFacets;
 
 namespace ELVATEC.Modules
 {

@@ -1,7 +1,7 @@
 using System;
 using Gizmox.WebGUI.Common;
 using Gizmox.WebGUI.Forms;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
 using ELVATEC.BL.Helpers;
 using ELVATEC.Base;
@@ -38,7 +38,7 @@ namespace ELVATEC.Modules
                         var diaryLog = String.Format("L'utente {0} (login: {2}) ha creato l'evento {1}.\r\n",
                                                      _loggedUser.CurrentUser.UserRealName, cboPCEvents.Text,
                                                      _loggedUser.CurrentUser.Username);
-                        Diary.WriteDiaryLog(1000, insertDateTime, _loggedUser.CurrentUser.UserID, eventObj.tce_key,
+                        ELVATEC.BL.Diary.WriteDiaryLog(1000, insertDateTime, _loggedUser.CurrentUser.UserID, eventObj.tce_key,
                                             _alertObj.tal_key, null, diaryLog);
                     }
                     event_key = eventObj.tce_key;
@@ -86,7 +86,7 @@ namespace ELVATEC.Modules
                                                    : String.Format("({0})", txtAlertEventTypeOther.Text));
                 diaryLogEvent += String.Format("\t\t\t\tLocalizzazione evento:{0}\r\n", txtEventLocation.Text);
                 diaryLogEvent += String.Format("\t\t\t\tDescrizione:{0}\r\n", txtDescription.Text);
-                Diary.WriteDiaryLog(2010, modifyDateTime, _loggedUser.CurrentUser.UserID, event_key,
+                ELVATEC.BL.Diary.WriteDiaryLog(2010, modifyDateTime, _loggedUser.CurrentUser.UserID, event_key,
                                     _alertObj.tal_key, null, diaryLogEvent);
                 cboPCEvents.Visible = false;
                 lblEventDescription.Text = cboPCEvents.Text;

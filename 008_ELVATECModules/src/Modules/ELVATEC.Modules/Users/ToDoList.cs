@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Collections.Generic;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
 using Gizmox.WebGUI.Forms;
 

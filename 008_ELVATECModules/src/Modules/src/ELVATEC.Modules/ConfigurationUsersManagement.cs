@@ -76,7 +76,7 @@ namespace ELVATEC.Modules
                 errMsg = "Occorre specificare la login";
                 ret = false;
             }
-            else if ((err = Users.CheckUniqueLogin(_selectedUserId, txtLogin.Text, ref errMsg)) != 0)
+            else if ((err = Users.CheckUniqueLogin(_selectedUserId, txtLogin.Text, out errMsg)) != 0)
             {
                 errMsg = string.Format("La login '{0}' è già usata da un altro utente", txtLogin.Text);
                 ret = false;

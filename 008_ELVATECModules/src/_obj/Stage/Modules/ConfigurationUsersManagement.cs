@@ -28,7 +28,7 @@ namespace ELVATEC.Modules
 			if(_selectedUser.IsDirty) 
 			{
 				string strError = string.Empty;
-                Users.Save(_selectedUser, ref strError);
+                Users.Save(_selectedUser, out strError);
                 _selectedUserId = _selectedUser.usr_key;
 			}                        
 		}
@@ -72,7 +72,7 @@ namespace ELVATEC.Modules
                     logCode = 5000;
                 }
                 fdoDescription += fdoDiary;
-                Diary.WriteDiaryLog(logCode, fdoDate, _currentUser.UserID, null, null, null, fdoDescription);
+                ELVATEC.BL.Diary.WriteDiaryLog(logCode, fdoDate, _currentUser.UserID, null, null, null, fdoDescription);
                 
                 //warning su modifiche utenti e funzioni
                 if (hasChangesInFunctions)
@@ -119,7 +119,7 @@ namespace ELVATEC.Modules
         protected virtual void WarningOnDiary(object sender, EventArgs e)
         {
             string fdoDescription = string.Format("L'utente {0} (login: {1}) è stato avvisato della non validità della griglia Utenti e Funzioni.", _currentUser.UserRealName, _currentUser.Username);
-            Diary.WriteDiaryLog(4010, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
+            ELVATEC.BL.Diary.WriteDiaryLog(4010, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
         }
         protected virtual void AlertFunctionsMenagers(object sender, EventArgs e)
         {
@@ -128,13 +128,13 @@ namespace ELVATEC.Modules
             if (frmWarning.DialogResult == DialogResult.Yes)
             {
                 fdoDescription = string.Format("L'utente {0} (login: {1}) è stato avvisato della non validità della griglia Utenti e Funzioni e ha scelto di inviare la mail agli amministratori di funzione.", _currentUser.UserRealName, _currentUser.Username);
-                Diary.WriteDiaryLog(4020, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
+                ELVATEC.BL.Diary.WriteDiaryLog(4020, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
 
             }
             else
             {
                 fdoDescription = string.Format("L'utente {0} (login: {1}) è stato avvisato della non validità della griglia Utenti e Funzioni e ha scelto di NON inviare la mail agli amministratori di funzione.", _currentUser.UserRealName, _currentUser.Username);
-                Diary.WriteDiaryLog(4010, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
+                ELVATEC.BL.Diary.WriteDiaryLog(4010, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
             }
         }
 

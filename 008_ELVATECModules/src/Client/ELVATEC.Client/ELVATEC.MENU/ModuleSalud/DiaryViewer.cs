@@ -3,8 +3,6 @@ using System.Drawing;
 using Gizmox.WebGUI.Forms;
 using ELVATEC.Data;
 using ELVATEC.Base;
-using ELVATEC.Business;
-using ELVATEC.Data.Enums;
 namespace ELVATEC.Modules
 {
     public class DiaryViewer : Form

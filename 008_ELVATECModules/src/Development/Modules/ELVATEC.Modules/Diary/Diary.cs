@@ -18,7 +18,7 @@ namespace ELVATEC.Modules
     using telnorix.EntityBase.Common;
     using telnorix.WebGUI.Common;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     using Gurock.SmartInspect;
     using Gurock.SmartInspect.PostSharp;
@@ -735,7 +735,7 @@ namespace ELVATEC.Modules
             var totalCount = 0;
             // Make request to Model
             searchResult = ELVATEC.BL.Diary.GetDiaryRows(eventId, alertId, fromDate, toDate,
-                                                  _sortColumn.Name, _sortDirection, ref totalCount);
+                                                  _sortColumn.Name, _sortDirection, out totalCount);
             colDataChangedImg.Visible = totalCount > 0;
 
             bsDiary.DataSource = searchResult;

@@ -9,7 +9,7 @@ using ELVATEC.Data;
 using ELVATEC.BL;
 using telnorix.Base;
 using telnorix.WebGUI.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Drawing;
 
 namespace ELVATEC.Modules
@@ -21,7 +21,7 @@ namespace ELVATEC.Modules
         private ELVATEC.Data.PMVCommand _newCommand = null;
         private System.Globalization.CultureInfo _cultureInfo;
         private ILogonHandler _loggedUser = null;
-        private User _currentUser = null;
+        private ELVATEC.BL.User _currentUser = null;
         private ELVATEC.Base.Interfaces.IUserOptions _options = null;
         private string _dateFormat;
         private string _dateTimeFormat;
@@ -63,7 +63,7 @@ namespace ELVATEC.Modules
             else
             {
                 _loggedUser = UnityHelper.Container.Resolve<ILogonHandler>();
-                _currentUser = (User)_loggedUser.CurrentUser;
+                _currentUser = (ELVATEC.BL.User)_loggedUser.CurrentUser;
                 _options = _currentUser.GetUserOptions();
                 _loggedUser.CheckSession();
                 _dateFormat = _options.AccLocalDateFormat;

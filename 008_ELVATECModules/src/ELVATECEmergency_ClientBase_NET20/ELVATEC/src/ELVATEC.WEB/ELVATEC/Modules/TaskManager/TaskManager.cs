@@ -1,11 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using ELVATEC.BL;
 using ELVATEC.Controls;
 using ELVATEC.Data;
-using ELVATEC.Base.Controls;
 using ELVATEC.Base.Helpers;
 using ELVATEC.Base.Interfaces;
 using telnorix.Application.Interfaces;
@@ -202,7 +201,7 @@ namespace ELVATEC.Modules
                     date = (DateTime)_task.tta_modify_date;
                 int codeTable;
                 string message = Task.GetChanges(_task, _dateTimeFormat, _cultureInfo, _loggedUser.CurrentUser, out codeTable);
-                Diary.WriteDiaryLog(codeTable, date, _loggedUser.CurrentUser.UserID,
+                ELVATEC.BL.Diary.WriteDiaryLog(codeTable, date, _loggedUser.CurrentUser.UserID,
                 _task.AlertRefObj.tal_civil_protection_event_id,
                 _task.tta_alert_id, _task.tta_key, message);
 
@@ -231,7 +230,7 @@ namespace ELVATEC.Modules
                     date = (DateTime)_task.tta_modify_date;
                 int codeTable;
                 string message = Task.GetChanges(_task, _dateTimeFormat, _cultureInfo, _loggedUser.CurrentUser, out codeTable);
-                Diary.WriteDiaryLog(codeTable, date, _loggedUser.CurrentUser.UserID,
+                ELVATEC.BL.Diary.WriteDiaryLog(codeTable, date, _loggedUser.CurrentUser.UserID,
                     _task.AlertRefObj.tal_civil_protection_event_id,
                     _task.tta_alert_id, _task.tta_key, message);
 
