@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using Unity;
@@ -22,12 +23,12 @@ namespace ELVATEC.BL
             List<object> returnValue = null;
             List<object> userFunctions;
             Entities context = null;
-            SqlConnection connection;
-            SqlCommand command;
+            DbConnection connection;
+            DbCommand command;
             string sqlQuery;
             int colNum;
             string colNumTmp;
-            SqlDataReader reader = null;
+            DbDataReader reader = null;
             string[] valueArray;
             string tmp;
 
@@ -36,33 +37,33 @@ namespace ELVATEC.BL
                 userFunctions = new List<object>();
 
                 context = new Entities();
-                connection = (SqlConnection)context.Database.Connection;
-                command = new SqlCommand();
+                connection = context.Database.Connection;
+                command = connection.CreateCommand();
                 command.CommandType = CommandType.Text;
                 command.CommandTimeout = SystemConfigVarValue.Get(SysConfigTypes.SQL_TIMEOUT_PARAMETER);
                 command.Connection = connection;
                 //Build dynamic query
-                sqlQuery = "SELECT DISTINCT CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END + ' ' + CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END";
-                sqlQuery += ", convert(varchar,usr_is_present)";
-                sqlQuery += ", convert(varchar,usr_key)";
+                sqlQuery = "SELECT DISTINCT CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END || ' ' || CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END";
+                sqlQuery += ", cast(usr_is_present as varchar)";
+                sqlQuery += ", cast(usr_key as varchar)";
                 foreach (SystemPPCFunction funct in context.SystemPPCFunctions.AsEnumerable<SystemPPCFunction>())
                 {
-                    sqlQuery += string.Format(",convert(varchar,Max(CASE WHEN ufn_ppc_function_id = {0} THEN 1 ELSE 0 END))", funct.spf_key);
+                    sqlQuery += string.Format(",cast(Max(CASE WHEN ufn_ppc_function_id = {0} THEN 1 ELSE 0 END) as varchar)", funct.spf_key);
                 }
                 sqlQuery += " ,usr_login, 'No' ";
                 sqlQuery += "FROM t_users \r\n" +
                             "LEFT JOIN t_user_functions ON (t_users.usr_key = t_user_functions.ufn_assegnee_id OR t_users.usr_key IS NULL)\r\n" +
                             "WHERE t_users.usr_is_deleted = 0\r\n" +
-                            "GROUP BY CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END + ' ' + CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END, convert(varchar,usr_is_present), convert(varchar,usr_key), usr_login ";
+                            "GROUP BY CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END || ' ' || CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END, cast(usr_is_present as varchar), cast(usr_key as varchar), usr_login ";
 
                 //Extabllish sort criteria
                 switch (sortColumn.ToUpper())
                 {
                     case "COLUSERNAME":
-                        sqlQuery += " ORDER BY CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END + ' ' + CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END";
+                        sqlQuery += " ORDER BY CASE WHEN usr_lastname is null THEN '' ELSE usr_lastname END || ' ' || CASE WHEN usr_firstname is null THEN '' ELSE usr_firstname END";
                         break;
                     case "COLUSERSTATUS":
-                        sqlQuery += " ORDER BY convert(varchar,usr_is_present)";
+                        sqlQuery += " ORDER BY cast(usr_is_present as varchar)";
                         break;
 
                     //Partendo L'ordinamento che arriva ha COLFn, viene estratto il numero e ordinato il campo
@@ -70,7 +71,7 @@ namespace ELVATEC.BL
                         colNum = 0;
                         colNumTmp = sortColumn.ToUpper().Replace("COLF", "");
                         int.TryParse(colNumTmp, out colNum);
-                        sqlQuery += string.Format(" ORDER BY convert(varchar,Max(CASE WHEN ufn_ppc_function_id = {0} THEN 1 ELSE 0 END))", colNum);
+                        sqlQuery += string.Format(" ORDER BY cast(Max(CASE WHEN ufn_ppc_function_id = {0} THEN 1 ELSE 0 END) as varchar)", colNum);
                         break;
                 }
                 sqlQuery += sortDirection == ListSortDirection.Ascending ? " ASC" : " DESC";
@@ -129,16 +130,16 @@ namespace ELVATEC.BL
         {
             int returnValue = 0;
             Entities context = null;
-            SqlConnection connection;
-            SqlCommand command;
+            DbConnection connection;
+            DbCommand command;
             string sqlQuery;
 
             try
             {
                 returnValue = 0;
                 context = new Entities();
-                connection = (SqlConnection)context.Database.Connection;
-                command = new SqlCommand();
+                connection = context.Database.Connection;
+                command = connection.CreateCommand();
                 command.CommandType = CommandType.Text;
                 command.CommandTimeout = SystemConfigVarValue.Get(SysConfigTypes.SQL_TIMEOUT_PARAMETER);
                 command.Connection = connection;
@@ -157,7 +158,7 @@ namespace ELVATEC.BL
 
                     sqlQuery = @"
 INSERT INTO t_user_functions (ufn_assegnee_id, ufn_ppc_function_id, ufn_date_insert, ufn_manager_id)
-VALUES ({0},{1},GetDate(),{2})";
+VALUES ({0},{1},now(),{2});";
 
                     foreach (KeyValuePair<int, List<int>> kpv in usersFunctionsDic)
                     {
@@ -203,24 +204,24 @@ VALUES ({0},{1},GetDate(),{2})";
             List<string> returnValue = null;
             List<string> emails;
             Entities context = null;
-            SqlConnection connection;
-            SqlCommand command;
-            List<SqlParameter> paramList;
+            DbConnection connection;
+            DbCommand command;
+            List<DbParameter> paramList;
             string sqlQuery;
-            SqlDataReader sqlDataReader = null;
+            DbDataReader sqlDataReader = null;
 
             try
             {
                 emails = new List<string>();
 
                 context = new Entities();
-                connection = (SqlConnection)context.Database.Connection;
-                command = new SqlCommand();
+                connection = context.Database.Connection;
+                command = connection.CreateCommand();
                 command.CommandType = CommandType.Text;
                 command.CommandTimeout = SystemConfigVarValue.Get(SysConfigTypes.SQL_TIMEOUT_PARAMETER);
                 command.Connection = connection;
 
-                paramList = new List<SqlParameter>();
+                paramList = new List<DbParameter>();
 
                 sqlQuery = @" 
 SELECT usr_email, *
@@ -326,18 +327,18 @@ AND ufn_ppc_function_id = @functionId";
             List<string> returnValue = null;
             List<string> emails;
             Entities context = null;
-            SqlConnection connection;
-            SqlCommand command;
+            DbConnection connection;
+            DbCommand command;
             string sqlQuery;
-            SqlDataReader sqlDataReader = null;
+            DbDataReader sqlDataReader = null;
 
             try
             {
                 emails = new List<string>();
 
                 context = new Entities();
-                connection = (SqlConnection)context.Database.Connection;
-                command = new SqlCommand();
+                connection = context.Database.Connection;
+                command = connection.CreateCommand();
                 command.CommandType = CommandType.Text;
                 command.CommandTimeout = SystemConfigVarValue.Get(SysConfigTypes.SQL_TIMEOUT_PARAMETER);
                 command.Connection = connection;

@@ -65,11 +65,11 @@ namespace telnorix.Base
 
         /// <summary>
         /// Creates an object of a type: with constructor arguments by the constructor taking them,
-        /// without any through the Unity container.
+        /// without any (or when no constructor takes them) through the Unity container.
         /// </summary>
         public static object CreateObjectFromType(Type type, object[] args)
         {
-            if (args == null || args.Length == 0)
+            if (args == null || args.Length == 0 || (Array.IndexOf(args, null) < 0 && type.GetConstructor(Type.GetTypeArray(args)) == null))
             {
                 return CreateObjectFromType(type);
             }

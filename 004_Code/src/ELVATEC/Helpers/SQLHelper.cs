@@ -1,16 +1,17 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.Common;
 
 namespace ELVATEC.Base.Helpers
 {
     public static class SQLHelper
     {
-        public static void AddParameter(string name, SqlDbType type, object value, List<SqlParameter> parameters)
+        public static void AddParameter(string name, SqlDbType type, object value, List<DbParameter> parameters)
         {
-            SqlParameter parameter = new SqlParameter();
+            DbParameter parameter = DbProviderFactories.GetFactory("Npgsql").CreateParameter();
             parameter.ParameterName = name;
-            parameter.SqlDbType = type;
+            parameter.DbType = new SqlParameter { SqlDbType = type }.DbType;
             parameter.Direction = ParameterDirection.Input;
             parameter.Value = value;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
@@ -216,18 +217,18 @@ namespace ELVATEC.BL
         {
             bool retVal = true;
             int capAdmin = 0;
-			SqlDataReader reader = null;
+			DbDataReader reader = null;
 
-			SqlConnection conn = null;
+			DbConnection conn = null;
             using (Entities entities = new Entities())
             {
-                conn = (SqlConnection)entities.Database.Connection;
-                SqlCommand cmd = new SqlCommand();
+                conn = entities.Database.Connection;
+                DbCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = SystemConfigVarValue.Get(SysConfigTypes.ConnTimeout);
                 cmd.Connection = conn;
 
-                List<SqlParameter> parameters = new List<SqlParameter>();
+                List<DbParameter> parameters = new List<DbParameter>();
 
                 string qry = string.Empty;
                 // Get sum

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Linq;
@@ -107,12 +108,12 @@ namespace ELVATEC.BL
 
             using (ELVATEC.Data.Entities entities = new ELVATEC.Data.Entities())
             {
-                var conn = (SqlConnection)entities.Database.Connection;
-                var cmd = new SqlCommand();
+                var conn = entities.Database.Connection;
+                var cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = SystemConfigVarValue.Get(Base.Enums.SysConfigTypes.DBCommandTimeout);
                 cmd.Connection = conn;
-                List<SqlParameter> paramList = new List<SqlParameter>();
+                List<DbParameter> paramList = new List<DbParameter>();
                 string sqlCmd = string.Empty;
 
                 conn.Open();
@@ -122,10 +123,10 @@ namespace ELVATEC.BL
                     {
                         cmd.Parameters.Clear();
                         paramList.Clear();
-                        sqlCmd = @"SELECT TOP 1 tap_serial_number
+                        sqlCmd = @"SELECT tap_serial_number
 FROM t_alert_protocols
 WHERE tap_year = @currYear
-ORDER BY  tap_key DESC";
+ORDER BY  tap_key DESC LIMIT 1";
                         SQLHelper.AddParameter("@currYear", System.Data.SqlDbType.SmallInt, currYear, paramList);
                         cmd.Parameters.AddRange(paramList.ToArray());
                         cmd.CommandText = sqlCmd;
@@ -138,8 +139,8 @@ ORDER BY  tap_key DESC";
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddRange(paramList.ToArray());
                         sqlCmd = @"INSERT INTO t_alert_protocols (tap_year, tap_serial_number, tap_insert_date)
-OUTPUT INSERTED.tap_key
-VALUES (@currYear, @serialNumber, GetDate())";
+VALUES (@currYear, @serialNumber, now())
+RETURNING tap_key";
                         cmd.CommandText = sqlCmd;
                         alertProtocolsKey = (int)cmd.ExecuteScalar();
 
@@ -148,10 +149,10 @@ VALUES (@currYear, @serialNumber, GetDate())";
                         SQLHelper.AddParameter("@protocolId", System.Data.SqlDbType.VarChar, protocolId, paramList);
                         cmd.Parameters.Clear();
                         cmd.Parameters.AddRange(paramList.ToArray());
-                        sqlCmd = @"SELECT TOP 1 tal_key
+                        sqlCmd = @"SELECT tal_key
 FROM t_alerts
 WHERE tal_protocol_id = @protocolId
-ORDER BY  tal_key DESC";
+ORDER BY  tal_key DESC LIMIT 1";
                         cmd.CommandText = sqlCmd;
                         if (cmd.ExecuteScalar() == null)
                         {
@@ -232,12 +233,12 @@ WHERE tap_key = @tapKey";
 
             using (ELVATEC.Data.Entities entities = new ELVATEC.Data.Entities())
             {
-                var conn = (SqlConnection)entities.Database.Connection;
-                var cmd = new SqlCommand();
+                var conn = entities.Database.Connection;
+                var cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = SystemConfigVarValue.Get(Base.Enums.SysConfigTypes.DBCommandTimeout);
                 cmd.Connection = conn;
-                List<SqlParameter> paramList = new List<SqlParameter>();
+                List<DbParameter> paramList = new List<DbParameter>();
                 string sqlCmd = string.Empty;
 
                 conn.Open();

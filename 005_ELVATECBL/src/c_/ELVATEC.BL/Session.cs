@@ -9,6 +9,7 @@ using ELVATEC.Base.Enums;
 using ELVATEC.Data;
 using ELVATEC.Base;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using ELVATEC.Base.Helpers;
 
@@ -54,8 +55,8 @@ namespace ELVATEC.BL
             {
                 using (Entities _entities = new Entities())
                 {
-                    System.Data.SqlClient.SqlConnection _connection = (System.Data.SqlClient.SqlConnection)_entities.Database.Connection;
-                    System.Data.SqlClient.SqlCommand _command = new System.Data.SqlClient.SqlCommand();
+                    DbConnection _connection = _entities.Database.Connection;
+                    DbCommand _command = _connection.CreateCommand();
                     _command.CommandType = CommandType.Text;
                     _command.CommandTimeout = sqlexec_timeout;
                     _command.Connection = _connection;
@@ -64,7 +65,7 @@ namespace ELVATEC.BL
                     {
                         _connection.Open();
 
-                        List<SqlParameter> sqlParameters = new List<SqlParameter>();
+                        List<DbParameter> sqlParameters = new List<DbParameter>();
 
                         SQLHelper.AddParameter("@user", SqlDbType.Int, user.UserID, sqlParameters);
                         SQLHelper.AddParameter("@numConcurrentLogins", SqlDbType.Int, numConcurrentLogins, sqlParameters);
@@ -75,10 +76,10 @@ namespace ELVATEC.BL
 DELETE FROM t_sessions
 WHERE ses_user_id = @user 
 AND ses_key NOT IN (
-select top(@numConcurrentLogins-1) ses_key
+select ses_key
 FROM t_sessions
 WHERE ses_user_id = @user 
-ORDER BY ses_last_visit desc
+ORDER BY ses_last_visit desc LIMIT @numConcurrentLogins-1
 ) ";
 
                             _command.CommandText = sql;
@@ -104,8 +105,8 @@ ORDER BY ses_last_visit desc
         {
             using (Entities _entities = new Entities())
             {
-                System.Data.SqlClient.SqlConnection _connection = (System.Data.SqlClient.SqlConnection)_entities.Database.Connection;
-                System.Data.SqlClient.SqlCommand _command = new System.Data.SqlClient.SqlCommand();
+                DbConnection _connection = _entities.Database.Connection;
+                DbCommand _command = _connection.CreateCommand();
                 _command.CommandType = CommandType.Text;
                 _command.CommandTimeout = sqlexec_timeout;
                 _command.Connection = _connection;
@@ -114,7 +115,7 @@ ORDER BY ses_last_visit desc
                 {
                     _connection.Open();
 
-                    List<SqlParameter> sqlParameters = new List<SqlParameter>();
+                    List<DbParameter> sqlParameters = new List<DbParameter>();
 
                     SQLHelper.AddParameter("@sessionTimeOut", SqlDbType.Int, sessionTimeOut, sqlParameters);
 
@@ -122,7 +123,7 @@ ORDER BY ses_last_visit desc
                     {
                         string sql = @"
 DELETE FROM t_sessions
-WHERE datediff(second, ses_last_visit, GetDate()) > @sessionTimeOut";
+WHERE extract(epoch from now() - ses_last_visit) > @sessionTimeOut";
 
                         _command.CommandText = sql;
                         _command.Parameters.AddRange(sqlParameters.ToArray());
@@ -167,8 +168,8 @@ WHERE datediff(second, ses_last_visit, GetDate()) > @sessionTimeOut";
 
             using (Entities _entities = new Entities())
             {
-                System.Data.SqlClient.SqlConnection _connection = (System.Data.SqlClient.SqlConnection)_entities.Database.Connection;
-                System.Data.SqlClient.SqlCommand _command = new System.Data.SqlClient.SqlCommand();
+                DbConnection _connection = _entities.Database.Connection;
+                DbCommand _command = _connection.CreateCommand();
                 _command.CommandType = CommandType.Text;
                 _command.CommandTimeout = sqlexec_timeout;
                 _command.Connection = _connection;
@@ -177,17 +178,17 @@ WHERE datediff(second, ses_last_visit, GetDate()) > @sessionTimeOut";
                 {
                     _connection.Open();
 
-                    List<SqlParameter> sqlParameters = new List<SqlParameter>();
+                    List<DbParameter> sqlParameters = new List<DbParameter>();
                     SQLHelper.AddParameter("@sessionTimeOut", SqlDbType.Int, sessionTimeOut, sqlParameters);
                     SQLHelper.AddParameter("@userId", SqlDbType.Int, userId, sqlParameters);
 
                     try
                     {
                         string sql = @"
-SELECT COUNT(ses_key) 
+SELECT CAST(COUNT(ses_key) AS int) 
 FROM t_sessions 
 WHERE ses_user_id = @userId 
-AND datediff(second, ses_last_visit, GetDate()) <= @sessionTimeOut";
+AND extract(epoch from now() - ses_last_visit) <= @sessionTimeOut";
 
                         _command.CommandText = sql;
                         _command.Parameters.AddRange(sqlParameters.ToArray());
@@ -216,8 +217,8 @@ AND datediff(second, ses_last_visit, GetDate()) <= @sessionTimeOut";
 
             using (Entities _entities = new Entities())
             {
-                System.Data.SqlClient.SqlConnection _connection = (System.Data.SqlClient.SqlConnection)_entities.Database.Connection;
-                System.Data.SqlClient.SqlCommand _command = new System.Data.SqlClient.SqlCommand();
+                DbConnection _connection = _entities.Database.Connection;
+                DbCommand _command = _connection.CreateCommand();
                 _command.CommandType = CommandType.Text;
                 _command.CommandTimeout = sqlexec_timeout;
                 _command.Connection = _connection;
@@ -226,7 +227,7 @@ AND datediff(second, ses_last_visit, GetDate()) <= @sessionTimeOut";
                 {
                     _connection.Open();
 
-                    List<SqlParameter> sqlParameters = new List<SqlParameter>();
+                    List<DbParameter> sqlParameters = new List<DbParameter>();
                     SQLHelper.AddParameter("@userID", SqlDbType.Int, userID, sqlParameters);
                     SQLHelper.AddParameter("@vwginstance", SqlDbType.VarChar, vwginstance, sqlParameters);
 
@@ -234,7 +235,7 @@ AND datediff(second, ses_last_visit, GetDate()) <= @sessionTimeOut";
                     {
                         string sql = @"
 UPDATE t_sessions
-SET ses_last_visit = GetDate()
+SET ses_last_visit = now()
 WHERE ses_user_id = @userID
 AND ses_vwginstance = @vwginstance";
 

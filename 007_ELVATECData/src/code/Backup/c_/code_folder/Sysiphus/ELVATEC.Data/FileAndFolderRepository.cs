@@ -5,6 +5,7 @@ using PostSharp.Patterns.Diagnostics;
 using ELVATEC.Data;
 using System.Data.SqlClient;
 using System.Data;
+using System.Data.Common;
 using ELVATEC.Base.Helpers;
 using telnorix.EntityBase.Common;
 
@@ -42,8 +43,8 @@ namespace ELVATEC.Data
 
             using (Entities entities = new Entities())
             {
-                SqlConnection conn = (SqlConnection)entities.Database.Connection;
-                SqlCommand cmd = new SqlCommand();
+                DbConnection conn = entities.Database.Connection;
+                DbCommand cmd = conn.CreateCommand();
                 cmd.CommandType = CommandType.Text;
                 cmd.CommandTimeout = timeout;
                 cmd.Connection = conn;
@@ -51,16 +52,16 @@ namespace ELVATEC.Data
                 conn.Open();
 
 
-                List<SqlParameter> param = new List<SqlParameter>();
+                List<DbParameter> param = new List<DbParameter>();
                 ELVATEC.Base.Helpers.SQLHelper.AddParameter("@folderId", System.Data.SqlDbType.Int, folderId, param);
 
-                SqlDataReader dataReader = null;
+                DbDataReader dataReader = null;
 
                 try
                 {
 
                     string sql = @"
-;with n(tff_key, tff_parent_id, GENERATION, hierarchy) as (
+with recursive n(tff_key, tff_parent_id, GENERATION, hierarchy) as (
 
 select tff_key, tff_parent_id,0, cast(tff_name as varchar(255)) hierarchy
 from t_files_and_folders
@@ -68,7 +69,7 @@ where tff_key=@folderId
 
 union all
 
-select nplus1.tff_key, nplus1.tff_parent_id, GENERATION+1, cast((n.hierarchy + '\' + nplus1.tff_name) as varchar(255)) 
+select nplus1.tff_key, nplus1.tff_parent_id, GENERATION+1, cast((n.hierarchy || '\' || nplus1.tff_name) as varchar(255)) 
 from 
 t_files_and_folders as nplus1 inner join n on nplus1.tff_parent_id=n.tff_key 
 where tff_type = 2
