@@ -93,8 +93,8 @@ INSERT INTO sys_diary_rowtypes (sdr_key, sdr_name, sdr_send_mail, sdr_send_sms) 
 
 -- Combo items: 1 = alert media, 2 = event types, 3 = event subtypes (sci_parent_id = the type).
 INSERT INTO sys_combo_items (sci_key, sci_combo_id, sci_item, sci_parent_id, sci_order) VALUES
-(1, 1, 'Telefono', NULL, 1), (2, 1, 'Fax', NULL, 2), (3, 1, 'E-mail', NULL, 3), (4, 1, 'PEC', NULL, 4),
-(5, 1, 'Radio', NULL, 5), (6, 1, 'Di persona', NULL, 6), (7, 1, 'Altro', NULL, 7),
+(1, 1, 'Telefono', NULL, 1), (2, 1, 'E-mail', NULL, 2), (3, 1, 'Fax', NULL, 3), (4, 1, 'Radio', NULL, 4),
+(5, 1, 'Di persona', NULL, 5), (6, 1, 'PEC (protocollo)', NULL, 6), (8, 1, 'Altro', NULL, 7),
 (10, 2, 'Idrogeologico', NULL, 1), (11, 2, 'Incendio', NULL, 2), (12, 2, 'Sismico', NULL, 3),
 (13, 2, 'Meteorologico', NULL, 4), (14, 2, 'Altro', NULL, 5),
 (20, 3, 'Alluvione', 10, 1), (21, 3, 'Frana', 10, 2), (22, 3, 'Esondazione', 10, 3),
@@ -103,7 +103,8 @@ INSERT INTO sys_combo_items (sci_key, sci_combo_id, sci_item, sci_parent_id, sci
 (26, 3, 'Neve e ghiaccio', 13, 1), (27, 3, 'Vento forte', 13, 2),
 (28, 3, 'Altro', 14, 1);
 
--- Operations functions of the municipal civil-protection plan (Metodo Augustus).
+-- Operations functions of the municipal civil-protection plan (Metodo Augustus): seven, keys 1..7, as
+-- ConfigurationUsersFunctions assumes (its grid's fixed cell indexes 9-12 and its colF1..colFN loop).
 INSERT INTO sys_ppc_functions (spf_key, spf_name, spf_short_name, spf_augustus_name) VALUES
 (1, 'Tecnica e pianificazione', 'F1', 'Funzione 1'),
 (2, 'Sanità, assistenza sociale e veterinaria', 'F2', 'Funzione 2'),
@@ -111,9 +112,7 @@ INSERT INTO sys_ppc_functions (spf_key, spf_name, spf_short_name, spf_augustus_n
 (4, 'Materiali e mezzi', 'F4', 'Funzione 4'),
 (5, 'Servizi essenziali e attività scolastica', 'F5', 'Funzione 5'),
 (6, 'Censimento danni a persone e cose', 'F6', 'Funzione 6'),
-(7, 'Strutture operative locali e viabilità', 'F7', 'Funzione 7'),
-(8, 'Telecomunicazioni', 'F8', 'Funzione 8'),
-(9, 'Assistenza alla popolazione', 'F9', 'Funzione 9');
+(7, 'Strutture operative locali e viabilità', 'F7', 'Funzione 7');
 
 -- User option types (OptionTypes values; UserOptions reads each user's t_options row or this default).
 INSERT INTO sys_option_types (sot_key, sot_name, sot_type, sot_defval) VALUES

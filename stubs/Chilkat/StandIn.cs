@@ -16,6 +16,12 @@ namespace Chilkat
             Unlocked = true;
         }
 
+        /// <summary>Test-only hook: UnlockComponent refuses again (a test that unlocked puts the licence back).</summary>
+        public static void LockForTests()
+        {
+            Unlocked = false;
+        }
+
         internal static bool Unlock(string component, out string error)
         {
             error = Unlocked ? string.Empty

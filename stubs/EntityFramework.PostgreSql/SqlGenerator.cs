@@ -320,9 +320,10 @@ namespace EntityFramework.PostgreSql
             sel.Shape.Add(new KeyValuePair<string, object>(name, name));
         }
 
+        // NULLS FIRST/LAST: NULL sorts lowest, as in SQL Server, which the code was written for.
         private string SortKeys(IList<DbSortClause> keys)
         {
-            return string.Join(", ", keys.Select(k => Expr(k.Expression) + (k.Ascending ? " ASC" : " DESC")));
+            return string.Join(", ", keys.Select(k => Expr(k.Expression) + (k.Ascending ? " ASC NULLS FIRST" : " DESC NULLS LAST")));
         }
 
         #endregion

@@ -5,7 +5,7 @@
 //    one (System.Web HttpContext with that user agent, request cookies from Context.Cookies, query string and a
 //    session that Abandon works on; IsAbandoned tells). Setting Current also sets HttpContext.Current and the
 //    thread's UI culture. Session.IsLoggedOn says whether to show the logon form or the main form.
-//  - ctx.OpenForms (shown, not yet closed, in opening order), ctx.Find(name) (a Control or ToolBarButton by Name,
+//  - ctx.OpenForms (shown, not yet closed, in opening order), ctx.Find(name) (a Control or ToolBarButton by Name, an unnamed control by Text,
 //    newest form first), ctx.FindTimers() (timers by field name, else "<control>.RegisteredTimers[i]"),
 //    ctx.MessageBoxes (pending MessageBoxWindow: Message/Text/Buttons; Answer(DialogResult) runs the callback),
 //    ctx.OpenedLinks (Link.Open calls), ctx.RedirectUrl, ctx.Terminated.
@@ -171,7 +171,7 @@ namespace Gizmox.WebGUI.Forms
 
         private static object Find(Control control, string name)
         {
-            if (string.Equals(control.Name, name, StringComparison.OrdinalIgnoreCase)) return control;
+            if (string.Equals(string.IsNullOrEmpty(control.Name) ? control.Text : control.Name, name, StringComparison.OrdinalIgnoreCase)) return control;
             var bar = control as ToolBar;
             if (bar != null)
                 foreach (ToolBarButton b in bar.Buttons)

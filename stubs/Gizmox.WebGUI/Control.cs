@@ -156,7 +156,7 @@ namespace Gizmox.WebGUI.Forms
 
         public bool Enabled
         {
-            get { return _enabled; }
+            get { return _enabled && (Parent == null || Parent.Enabled); }
             set
             {
                 if (_enabled == value) return;

@@ -119,6 +119,11 @@ namespace Gizmox.WebGUI.Forms
 
     public class DataGridViewTextBoxColumn : DataGridViewColumn
     {
+        /// <summary>A text column sorts on a header click unless told otherwise (WinForms' default).</summary>
+        public DataGridViewTextBoxColumn()
+        {
+            SortMode = DataGridViewColumnSortMode.Automatic;
+        }
     }
 
     public class DataGridViewCheckBoxColumn : DataGridViewColumn
@@ -718,11 +723,14 @@ namespace Gizmox.WebGUI.Forms
 
         #region Host hooks
 
-        /// <summary>Host hook: the user clicks a cell (row -1 = header): the row becomes current, then CellClick and CellContentClick.</summary>
+        /// <summary>Host hook: the user clicks a cell (row -1 = header): the row becomes current (a check box cell flips), then CellClick and CellContentClick.</summary>
         public void PerformCellClick(int rowIndex, int columnIndex)
         {
             if (rowIndex >= 0 && columnIndex >= 0) CurrentCell = Rows[rowIndex].Cells[columnIndex];
             else if (rowIndex >= 0) SelectCurrent(Rows[rowIndex]);
+            // An editable check box cell flips its value, as a click on its box does.
+            if (rowIndex >= 0 && columnIndex >= 0 && Columns[columnIndex] is DataGridViewCheckBoxColumn && !ReadOnly && !Columns[columnIndex].ReadOnly && !CurrentCell.ReadOnly)
+                CurrentCell.Value = !true.Equals(CurrentCell.Value);
             var e = new DataGridViewCellEventArgs(columnIndex, rowIndex);
             OnCellClick(e);
             OnCellContentClick(e);

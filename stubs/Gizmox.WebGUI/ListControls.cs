@@ -133,18 +133,18 @@ namespace Gizmox.WebGUI.Forms
 
         protected override object SelectedObject { get { return _selectedIndex >= 0 ? Items[_selectedIndex] : null; } }
 
-        /// <summary>Setting the text selects the item showing it, if any.</summary>
+        /// <summary>Setting the text selects the item showing it, if any; a free text typed in a DropDown leaves no item
+        /// selected (SelectedIndex -1, as the browser posts it), without a change event.</summary>
         public override string Text
         {
             get { return base.Text; }
             set
             {
-                for (int i = 0; i < Items.Count; i++)
-                    if (GetItemText(Items[i]) == value)
-                    {
-                        SelectedIndex = i;
-                        break;
-                    }
+                int found = -1;
+                for (int i = 0; i < Items.Count && found < 0; i++)
+                    if (GetItemText(Items[i]) == value) found = i;
+                if (found >= 0) SelectedIndex = found;
+                else if (DropDownStyle == ComboBoxStyle.DropDown && !string.IsNullOrEmpty(value)) _selectedIndex = -1;
                 base.Text = value;
             }
         }

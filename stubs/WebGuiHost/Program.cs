@@ -180,7 +180,10 @@ namespace WebGuiHost
                     var grid = Find<DataGridView>(name);
                     string[] rc = arg.Split(new[] { ' ' }, 2);
                     int row = int.Parse(rc[0]), col = Column(grid, rc.Length > 1 ? rc[1] : "0");
-                    if (verb == "cell") grid.PerformCellClick(row, col); else grid.PerformCellDoubleClick(row, col);
+                    // A control shown in the cell (its VWG panel) is what the click lands on.
+                    Control inCell = grid.Rows[row].Cells[col].Panel.Controls.Cast<Control>().FirstOrDefault(c => c.Visible);
+                    if (verb == "cell" && inCell != null) inCell.PerformClick();
+                    else if (verb == "cell") grid.PerformCellClick(row, col); else grid.PerformCellDoubleClick(row, col);
                     return;
                 case "sort":
                     var sortGrid = Find<DataGridView>(name);
@@ -313,7 +316,7 @@ namespace WebGuiHost
                 Console.WriteLine("--- link opened: " + url);
                 return;
             }
-            string name = HttpUtility.ParseQueryString(uri.Query)["name"] ?? Path.GetFileName(uri.LocalPath);
+            string name = Path.GetFileName((HttpUtility.ParseQueryString(uri.Query)["name"] ?? uri.LocalPath).Replace('\\', '/'));
             Directory.CreateDirectory(Downloads);
             string saved = Path.Combine(Downloads, name);
             File.Copy(uri.LocalPath, saved, true);
@@ -368,8 +371,15 @@ namespace WebGuiHost
                 DataGridViewRow row = grid.Rows[r];
                 if (!row.Visible) continue;
                 Console.WriteLine(indent + r + (row.Selected ? "*" : string.Empty) + " | " +
-                    string.Join(" | ", cols.Select(x => Convert.ToString(row.Cells[x.Index].FormattedValue))));
+                    string.Join(" | ", cols.Select(x => PanelText(row.Cells[x.Index]) ?? Convert.ToString(row.Cells[x.Index].FormattedValue))));
             }
+        }
+
+        /// <summary>The text of the first visible control shown in the cell's panel (which covers the cell), if any.</summary>
+        private static string PanelText(DataGridViewCell cell)
+        {
+            Control shown = cell.Panel.Controls.Cast<Control>().FirstOrDefault(c => c.Visible && !string.IsNullOrEmpty(c.Text));
+            return shown == null ? null : shown.Text;
         }
 
         private static void PrintNodes(TreeNodeCollection nodes, string indent, TreeNode selected)

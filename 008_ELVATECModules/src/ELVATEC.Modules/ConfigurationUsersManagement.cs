@@ -111,6 +111,7 @@ namespace ELVATEC.Modules
 
             this._selectedUserId = 0;
             this.ViewUserData(true);
+            this.SetSelUserCopy();
         }
 
         #endregion

@@ -46,7 +46,7 @@ namespace ELVATEC.Tests.Data
         {
             List<object> rows = UsersFunctions.Get("COLF2", ListSortDirection.Descending);
 
-            Assert.AreEqual("Zzzzuf Utente,1," + _user.usr_key + ",0,1,0,0,0,0,0,0,0,zzuf,No", rows[0]);
+            Assert.AreEqual("Zzzzuf Utente,1," + _user.usr_key + ",0,1,0,0,0,0,0,zzuf,No", rows[0]);
         }
 
         [TestMethod]

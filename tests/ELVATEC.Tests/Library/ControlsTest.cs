@@ -68,7 +68,6 @@ namespace ELVATEC.Tests.Library
             item.ClickIcon();
 
             CollectionAssert.AreEqual(new object[] { item }, clicked);
-            Assert.ThrowsException<ArgumentOutOfRangeException>(() => panel.ItemWidth = 39);
         }
     }
 

@@ -429,6 +429,7 @@ namespace ELVATEC.Modules {
                         }
                     }
 
+                    pan.Controls.Clear();
                     pan.Controls.Add(b);
                     pan.Controls.Add(pb);
 

@@ -52,6 +52,7 @@ namespace ELVATEC.Web.MenuGenerators
                                     ModuleClassName = typeof(LogOff).AssemblyQualifiedName
                                 }
                             });
+            _result.AddRange(GetThemesMenuDefinition());
 
             return _result;
         }

@@ -69,7 +69,7 @@ namespace ELVATEC.Modules
             IAppMenuItem menuItem = null;
             if (f.DialogResult == DialogResult.Cancel)
             {
-                menuItem = callingMenuItem;
+                menuItem = CallingMenuItem;
                 _launchModule = false;
             }
             else

@@ -35,12 +35,12 @@ namespace ELVATEC.Modules
 
         private void btnSave_Click(object sender, EventArgs e)
         {
-            if (!ValidateAndSave(true))
-                return;
-
             int fdoType = 0;
             if (_selectedUserId != 0) 
                 fdoType = 1;
+
+            if (!ValidateAndSave(true))
+                return;
 
             bool hasChanges = false;
             bool hasChangesInFunctions = false;

@@ -294,7 +294,7 @@ namespace ELVATEC.Modules
 
             if (cboAlertLevel.Enabled)
             {
-                _newCommand.tpc_alert_level = cboAlertLevel.SelectedValue.ToString();
+                _newCommand.tpc_alert_level = cboAlertLevel.SelectedValue?.ToString();
             }
             else
                 _newCommand.tpc_alert_level = null;
@@ -729,7 +729,7 @@ namespace ELVATEC.Modules
             // 
             resources.ApplyResources(rbtOn, "rbtOn");
             rbtOn.Checked = true;
-            rbtOn.DataBindings.Add(new Binding("Checked", bsNewCommand, "ON", true, DataSourceUpdateMode.Never, resources.GetObject("rbtOn.DataBindings")));
+            rbtOn.DataBindings.Add(new Binding("Checked", bsNewCommand, "IsOn", true, DataSourceUpdateMode.Never, resources.GetObject("rbtOn.DataBindings")));
             rbtOn.Name = "rbtOn";
             rbtOn.CheckedChanged += new EventHandler(rbtOn_CheckedChanged);
             // 
