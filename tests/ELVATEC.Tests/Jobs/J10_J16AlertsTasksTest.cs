@@ -251,6 +251,14 @@ namespace ELVATEC.Tests.Jobs
             Assert.AreEqual("Zz chiusa", Value<string>("tal_closure_note", "t_alerts", "tal_key", alertId));
             Assert.AreEqual(1, DiaryRows("tdr_alert_id", alertId, 2040));
             Assert.IsInstanceOfType(ActiveModule, typeof(ToDoList));
+
+            int inChargeId = NewAlert("Zz J15 bis", 2);
+            OpenAlert(inChargeId);
+            Click("btnClose1");
+            Find<TextBox>("txtClosureNote").Text = "Zz chiusa senza evento";
+            Click("btnClosureConfirm");
+            Assert.AreEqual(10, Value<int>("tal_status", "t_alerts", "tal_key", inChargeId));
+            Assert.AreEqual(1, DiaryRows("tdr_alert_id", inChargeId, 2040));
         }
 
         [TestMethod]
@@ -292,8 +300,17 @@ namespace ELVATEC.Tests.Jobs
             Click("btnForceClose");
             Find<TextBox>("txtDescription").Text = "Zz non serve";
             Click("btnOK");
-            Assert.AreEqual(3, Value<int>("tta_status", "t_tasks", "tta_key", assignedId));
+            Assert.AreEqual(4, Value<int>("tta_status", "t_tasks", "tta_key", assignedId));
+            Assert.AreEqual(1, DiaryRows("tdr_task_id", assignedId, 3040));
             Assert.AreEqual(2, Find<DataGridView>("dgvTaskDetails").RowCount);
+
+            OpenAlert(alertId);
+            Assert.AreEqual(0, Find<DataGridView>("dgvTasks").RowCount, "done and closed tasks leave the alert's grid");
+            Click("btnClose2");
+            Find<TextBox>("txtClosureNote").Text = "Zz azioni concluse";
+            Click("btnClosureConfirm");
+            Assert.AreEqual(10, Value<int>("tal_status", "t_alerts", "tal_key", alertId));
+            Assert.AreEqual(1, DiaryRows("tdr_alert_id", alertId, 2040));
         }
 
         [TestMethod]

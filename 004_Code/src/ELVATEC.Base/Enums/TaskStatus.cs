@@ -7,7 +7,7 @@ namespace ELVATEC.Base.Enums
     {
         Open = 1,
         Assigned = 2,
-        Closed = 3,
-        Archived = 4
+        Archived = 3,
+        Closed = 4
     }
 }

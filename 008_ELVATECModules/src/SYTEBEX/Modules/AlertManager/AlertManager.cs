@@ -90,7 +90,7 @@ namespace ELVATEC.Modules
 
         private void btnClosureConfirm_Click(object sender, EventArgs e)
         {
-            if ((_alertObj != null) && (_alertObj.tal_key > 0) && (_alertObj.tal_status > (int)EnumExtension.AlertStatus.Presa_In_Carico))
+            if ((_alertObj != null) && (_alertObj.tal_key > 0) && (_alertObj.tal_status >= (int)EnumExtension.AlertStatus.Presa_In_Carico))
             {
                 //reset messaggio di errore
                 string messError = null;   
