@@ -43,6 +43,7 @@ namespace ELVATEC.Tests.Jobs
         {
             UsersScreens.Open(54);
             DataGridView grid = Browser.Find<DataGridView>("dgvUsers");
+            Assert.IsFalse(grid.Columns["colId"].Visible || grid.Columns["colRefObject"].Visible, "ids and objects hidden");
             Assert.IsTrue(UsersScreens.Row(grid, "colId", _user.usr_key) > UsersScreens.Row(grid, "colId", 1), "last name ascending");
             grid.PerformColumnHeaderClick(grid.Columns["colLastName"].Index);
             Assert.IsTrue(UsersScreens.Row(grid, "colId", _user.usr_key) < UsersScreens.Row(grid, "colId", 1), "last name descending");
