@@ -41,7 +41,7 @@ INSERT INTO sys_menu_items (smi_key, smi_description, smi_type, smi_value, smi_p
 (12, 'Diario', 1, 'Diario', 0, 1, 30, 'ELVATEC.Modules.Diary', NULL, 0),
 (30, 'Modelli', 1, 'Modelli', 0, 1, 40, 'ELVATEC.Modules.FilesManager', NULL, 0),
 (31, 'Piano di protezione civile', 1, 'Piano di protezione civile', 0, 1, 50, 'ELVATEC.Modules.FilesManager', NULL, 0),
-(20, 'SIICAT', 1, 'SIICAT', 0, 1, 60, NULL, NULL, 0),
+(20, 'SIICAT', 1, 'SIICAT', 0, 1, 60, NULL, NULL, 10),
 (21, 'Configurazione CU', 1, 'Configurazione CU', 20, 2, 10, 'ELVATEC.Modules.ConfigurationSiicatInterfacing', NULL, 10),
 (40, 'Il mio account', 1, 'Il mio account', 0, 1, 70, NULL, NULL, 0),
 (52, 'Dati personali', 1, 'Dati personali', 40, 2, 10, 'ELVATEC.Modules.MyAccountGeneral', NULL, 0),

@@ -1,12 +1,12 @@
 /* Stand-in for the maker's Crypt.dll (loaded by CryptHelper through LoadLibrary/GetProcAddress):
    EVNEVEL_CRYPT_buffer_encode / _decode / _status / _compress / _decompress, cdecl, as CryptHelper's delegates declare them.
    Encoded buffer: 'E' 'V' status(1) encodeinfo(1) keycode(4) keycheck(4) nonce(8) data, the data RC4-enciphered
-   (first 768 bytes of keystream dropped) with key || nonce; keycheck (FNV-1a of the key) tells a wrong key.
+   (first 768 bytes of keystream dropped) with key || nonce; keycheck (FNV-1a of the key) tells a wrong key; the nonce
+   (FNV-1a of key and data) makes the same text and key give the same buffer, as ConfigurationMailServer compares them.
    Compressed buffer: 'E' 'V' status(2) 0 length(4) zlib data.
    Return codes as CryptHelper.CRYPTRETCODES; a NULL or too short output gives OUTPUT_BUFFER_TOO_SMALL and the size needed. */
 #include <stdint.h>
 #include <string.h>
-#include <sys/random.h>
 #include <zlib.h>
 
 enum { OK = 0, NOT_ENCODED = 1, WRONG_KEY = 2, NOT_COMPRESSED = 3, OUTPUT_BUFFER_TOO_SMALL = 4 };
@@ -23,6 +23,15 @@ static uint32_t keycheck(const uint8_t *key, uint32_t len)
     uint32_t h = 2166136261u;
     while (len--) h = (h ^ *key++) * 16777619u;
     return h;
+}
+
+static void nonce(const uint8_t *key, uint32_t keylen, const uint8_t *buf, uint32_t buflen, uint8_t *out)
+{
+    uint64_t h = 14695981039346656037ull;
+    uint32_t i;
+    for (i = 0; i < keylen; i++) h = (h ^ key[i]) * 1099511628211ull;
+    for (i = 0; i < buflen; i++) h = (h ^ buf[i]) * 1099511628211ull;
+    for (i = 0; i < 8; i++) out[i] = h >> (8 * i);
 }
 
 static void rc4(const uint8_t *key, uint32_t keylen, const uint8_t *nonce, const uint8_t *in, uint8_t *out, uint32_t len)
@@ -60,7 +69,7 @@ int EVNEVEL_CRYPT_buffer_encode(const uint8_t *buf, uint32_t buflen, const uint8
     out[0] = 'E'; out[1] = 'V'; out[2] = ENCRYPTED; out[3] = encodeinfo;
     put32(out + 4, keycode);
     put32(out + 8, keycheck(key, keylen));
-    if (getrandom(out + 12, 8, 0) != 8) memset(out + 12, 0, 8);
+    nonce(key, keylen, buf, buflen, out + 12);
     rc4(key, keylen, out + 12, buf, out + HEAD, buflen);
     *outlen = need;
     return OK;

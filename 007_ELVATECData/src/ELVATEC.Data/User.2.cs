@@ -154,9 +154,9 @@ namespace ELVATEC.Data
                 if (oldData.usr_key > 0 && oldData.usr_is_deleted != newData.usr_is_deleted)
                 {
                     hasChanged = true;
-                    deletedChanged = String.Format("{0}==>", oldData.usr_is_deleted == 1 ? "Si" : "No");
+                    deletedChanged = String.Format("{0}==>", oldData.usr_is_deleted == 1 ? "No" : "Si");
                 }
-                diaryChangesReport += String.Format("\t\t\t\tAbilitato:{0}{1}\r\n", deletedChanged, newData.usr_is_deleted == 1 ? "Si" : "No");
+                diaryChangesReport += String.Format("\t\t\t\tAbilitato:{0}{1}\r\n", deletedChanged, newData.usr_is_deleted == 1 ? "No" : "Si");
                 
                 var isSysAdminChanged = String.Empty;
                 if (oldData.usr_key > 0 && oldData.usr_is_sys_admin != newData.usr_is_sys_admin)

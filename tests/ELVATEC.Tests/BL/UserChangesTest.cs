@@ -19,5 +19,17 @@ namespace ELVATEC.Tests.BL
             Assert.AreEqual("\r\nDettagli dell'utente:\r\n\t\t\t\tEmail:a@x.it==>b@x.it\r\n\t\t\t\tCellulare:333\r\n", report);
             Assert.IsFalse(statusChanged || permissionChanged);
         }
+
+        [TestMethod]
+        public void DisablingAUserIsReportedAsNoLongerEnabled()
+        {
+            User oldData = new User { usr_key = 7 };
+            User newData = new User { usr_key = 7, usr_is_deleted = 1 };
+            string report = null;
+            bool statusChanged = false, permissionChanged = false;
+
+            Assert.IsTrue(User.GetChanges(oldData, newData, null, 1, ref report, ref statusChanged, ref permissionChanged));
+            StringAssert.Contains(report, "\t\t\t\tAbilitato:Si==>No\r\n");
+        }
     }
 }

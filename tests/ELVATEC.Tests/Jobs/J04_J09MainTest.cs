@@ -100,10 +100,10 @@ namespace ELVATEC.Tests.Jobs
             StringAssert.EndsWith(Browser.Find<Label>("labelLogon").Text, "zzj04" + Run);
             Assert.IsInstanceOfType(ActiveModule, typeof(ToDoList));
             CollectionAssert.IsSubsetOf(new[] { 10, 40, 52, 60 }, MenuKeys());
-            Assert.IsFalse(MenuKeys().Intersect(new[] { 21, 51, 53, 56 }).Any(), "capabilities 10, 20, 30 refused");
+            Assert.IsFalse(MenuKeys().Intersect(new[] { 20, 21, 51, 53, 56 }).Any(), "capabilities 10, 20, 30 refused");
 
             Browser.LogIn();
-            CollectionAssert.IsSubsetOf(new[] { 21, 51, 53, 56 }, MenuKeys());
+            CollectionAssert.IsSubsetOf(new[] { 20, 21, 51, 53, 56 }, MenuKeys());
         }
 
         [TestMethod]
@@ -186,7 +186,8 @@ namespace ELVATEC.Tests.Jobs
 
             AboutGeneral about = Context.Current.OpenForms.OfType<AboutGeneral>().Single();
             Assert.AreEqual(ELVATEC.BL.AppNameDefinition.AppName, Browser.Find<Label>("lblApplicationName").Text);
-            Assert.IsFalse(string.IsNullOrEmpty(Browser.Find<Label>("lblAppVersion").Text));
+            Assert.AreEqual("1.0.5661.10689", Browser.Find<Label>("lblAppVersion").Text);
+            Assert.AreEqual("Informazioni su " + ELVATEC.BL.AppNameDefinition.AppName, about.Text);
             Browser.Find<Button>("btnClose").PerformClick();
             Assert.IsFalse(Context.Current.OpenForms.Contains(about));
         }

@@ -70,7 +70,7 @@ namespace ELVATEC.Tests.Jobs
             CollectionAssert.AreEqual(new[] { 1, 2, 3, 4, 5, 6, 7 }, TestDb.Scalar<string>(
                 "SELECT string_agg(ufn_ppc_function_id::text, ',' ORDER BY ufn_ppc_function_id) FROM t_user_functions WHERE ufn_assegnee_id = @p0", _user.usr_key).Split(',').Select(int.Parse).ToArray());
             Assert.AreEqual(7, TestDb.Scalar<int>("SELECT count(*)::int FROM t_user_functions"));
-            Assert.AreEqual(1, UsersScreens.DiaryRows(_diary, 4000, "%Zzzzj21 Utente (zzj21) (/Non loggato):\tF1 ,F2 ,F3 ,F4 ,F5 ,F6 ,F7 %"));
+            Assert.AreEqual(1, UsersScreens.DiaryRows(_diary, 4000, "%Zzzzj21 Utente (zzj21) (Available/Non loggato):\tF1 ,F2 ,F3 ,F4 ,F5 ,F6 ,F7 %"));
             List<int> notAssigned;
             Assert.IsTrue(UsersFunctions.CheckUsersFunctionsGrid(out notAssigned));
 

@@ -69,6 +69,8 @@ namespace ELVATEC.Tests.Jobs
 
                 Browser.Find<Button>("btnCancel").PerformClick();
                 Assert.AreEqual("S3greta!", Browser.Find<TextBox>("txtPassword").Text, "read back decrypted");
+                Browser.Find<Button>("btnSave").PerformClick();
+                Assert.AreEqual(1, TestDb.Scalar<int>("SELECT count(*)::int FROM t_diary WHERE tdr_key > @p0 AND tdr_row_type_id = 6000", _lastDiary), "nothing changed, no diary");
 
                 Browser.Find<Button>("btnTestConnection").PerformClick();
                 StringAssert.Contains(Browser.Find<HtmlBox>("htmbConnectionResult").Html,

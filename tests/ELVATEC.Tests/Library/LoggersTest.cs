@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using ELVATEC.Base.Helpers;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using telnorix.Base;
 using telnorix.Log.ELog;
@@ -14,22 +15,6 @@ namespace ELVATEC.Tests.Library
     [TestClass]
     public class LoggersTest
     {
-        private static string ConsoleOutputOf(Action action)
-        {
-            TextWriter console = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return output.ToString();
-        }
-
         [TestMethod]
         public void WinEventLogWritesAnEntryOfTheLevel()
         {
@@ -58,20 +43,16 @@ namespace ELVATEC.Tests.Library
         }
 
         [TestMethod]
-        public void FileLoggerWithoutLogRootReportsIt()
+        public void LoggerManagerHandsTheMessageToTheFileLoggerInTheInstallLogFolder()
         {
-            string output = ConsoleOutputOf(() => new FileLogger().LogMessage("Diario", MessageLevel.Error, "Registrazione fallita"));
+            TestSession.Start();
+            string folder = Path.Combine(DirPathHelper.getInstallPath(), "admin", "log");
 
-            StringAssert.StartsWith(output, "Cannot create errorlog file");
-            StringAssert.Contains(output, "You must initialize ErrorLog path in application's startup by setting property LogRootPath");
-        }
+            string message = "Turno iniziato " + Guid.NewGuid();
+            LoggerManager.Instance.Log(MessageLevel.Info, message);
 
-        [TestMethod]
-        public void LoggerManagerHandsTheMessageToTheExportedLoggers()
-        {
-            string output = ConsoleOutputOf(() => LoggerManager.Instance.Log(MessageLevel.Info, "Turno iniziato"));
-
-            StringAssert.Contains(output, "Cannot create errorlog file", "the file logger got it and reported its missing root");
+            string file = Directory.GetFiles(folder, "*ErrorLog-" + DateTime.Now.ToString("yy.MM.dd") + ".log").Single();
+            StringAssert.Contains(File.ReadAllText(file), "[Info]\n" + message);
         }
     }
 }

@@ -385,6 +385,7 @@ namespace ELVATEC.Modules {
                         userStatus = 0;
                     }
                     string st = ((UserStatus)userStatus).ToString();
+                    currentRow.Cells[1].Value = st;
 
                     currentRow.Cells[10].Value = userStatus;
 

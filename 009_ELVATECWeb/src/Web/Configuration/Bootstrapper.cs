@@ -10,6 +10,8 @@ using telnorix.WebGUI.Common;
 using Unity;
 using ELVATEC.Modules;
 using ELVATEC.Base.Excel;
+using ELVATEC.Base.Helpers;
+using telnorix.Log.File;
 
 namespace ELVATEC.Web.Configuration
 {
@@ -19,6 +21,7 @@ namespace ELVATEC.Web.Configuration
         {
             //Inizializza la classe dei containers.
             UnityHelper.Initialize();
+            FileLogger.LogRootPath = string.Format(@"{0}\admin\log", DirPathHelper.getInstallPath());
             RegisterComponents();
             RegisterStartupWorkplace();
         }

@@ -70,6 +70,16 @@ namespace telnorix.Log.File
         private static string m_sourceName = string.Empty;
 
         private static string m_logRootPath = string.Empty;
+        /// <summary>
+        /// Gets or sets the folder of the error log files;
+        /// set it in the application's startup.
+        /// </summary>
+        /// <value>The folder of the error log files.</value>
+        public static string LogRootPath
+        {
+            get { return m_logRootPath; }
+            set { m_logRootPath = value; }
+        }
 
         #endregion Properties
         #region Methods
