@@ -6,7 +6,6 @@ using ELVATEC.Base.Helpers;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using telnorix.Base;
 using telnorix.Log.ELog;
-using telnorix.Log.File;
 using MessageLevel = telnorix.Base.MessageLevel;
 
 namespace ELVATEC.Tests.Library
