@@ -173,7 +173,7 @@ namespace ELVATEC.Base.Helpers
 
             #endregion
 
-            private int hMDUSER = 0;
+            private IntPtr hMDUSER = IntPtr.Zero;
 
             #region Function Pointers
 
@@ -184,7 +184,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_GetDBPath == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -206,7 +206,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_ReloadUsers == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -228,7 +228,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_GetAppDir == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -250,7 +250,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_GetByAlias == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -272,7 +272,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_GetFree == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -294,7 +294,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_GetUserInfo == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -316,7 +316,7 @@ namespace ELVATEC.Base.Helpers
                 {
                     if (_MD_ValidateUser == null)
                     {
-                        if (hMDUSER == 0)
+                        if (hMDUSER == IntPtr.Zero)
                             return null;
                         else
                         {
@@ -336,13 +336,13 @@ namespace ELVATEC.Base.Helpers
             #region Platform Invoke
 
             [DllImport("kernel32.dll")]
-            private static extern int LoadLibrary([MarshalAs(UnmanagedType.LPStr)]string lpLibFileName);
+            private static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)]string lpLibFileName);
 
             [DllImport("kernel32.dll")]
-            private static extern IntPtr GetProcAddress(int hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
+            private static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
 
             [DllImport("kernel32.dll")]
-            private static extern bool FreeLibrary(int hModule);
+            private static extern bool FreeLibrary(IntPtr hModule);
 
             #endregion
 
@@ -395,7 +395,7 @@ namespace ELVATEC.Base.Helpers
                     hMDUSER = LoadLibrary(MDUserDll);
                 }
 
-                if (hMDUSER == 0)
+                if (hMDUSER == IntPtr.Zero)
                 {
                     Result = Marshal.GetLastWin32Error();
                     RetVal = false;
@@ -428,10 +428,10 @@ namespace ELVATEC.Base.Helpers
 
             public void FreeMDUserDll()
             {
-                if (hMDUSER != 0)
+                if (hMDUSER != IntPtr.Zero)
                 {
                     FreeLibrary(hMDUSER);
-                    hMDUSER = 0;
+                    hMDUSER = IntPtr.Zero;
                 }
             }
 
