@@ -478,6 +478,12 @@ namespace ELVATEC.Base.Helpers
                         foreach (string recipient in recipients)
                             email.AddTo("", recipient);
                         success = mailman.SendEmail(email);
+                        // try plain connection
+                        if (!success && connectionType == CONNECTION_TYPE.TLS_IF_AVAIL)
+                        {
+                            mailman.StartTLS = false;
+                            success = mailman.SendEmail(email);
+                        }
                         if (!success)
                             rv = ERRORCODES.CANNOT_SEND_EMAIL;
                     }
