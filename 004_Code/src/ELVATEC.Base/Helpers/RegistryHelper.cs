@@ -56,7 +56,12 @@ namespace ELVATEC.Base.Helpers
 
             try
             {
-                regKey = Registry.LocalMachine.OpenSubKey(path, true);
+                regKey = Registry.LocalMachine.OpenSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree,
+                    System.Security.AccessControl.RegistryRights.QueryValues |
+                    System.Security.AccessControl.RegistryRights.SetValue |
+                    System.Security.AccessControl.RegistryRights.ReadPermissions |
+                    System.Security.AccessControl.RegistryRights.ChangePermissions |
+                    System.Security.AccessControl.RegistryRights.TakeOwnership);
 
                 var sc = regKey.GetAccessControl(System.Security.AccessControl.AccessControlSections.Access);
                 sc.SetGroup(new System.Security.Principal.NTAccount("Administrators"));
