@@ -10,7 +10,7 @@ namespace ELVATEC.Base.Helpers
     /// </summary>
     public static class ShareHelper
     {
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         private class NETRESOURCE
         {
             public int dwScope;
