@@ -12,19 +12,19 @@ namespace ELVATEC.Base.Enums
             int result;
             CultureInfo ci;
             ci = VWGContext.Current.CurrentUICulture;
-            if (ci.Name == Languages.IT.ToString())
+            if (ci.Name.ToUpperInvariant() == Languages.IT.ToString())
             {
                 result = 2;
             }
             else
             {
-                if (ci.Name == Languages.FR.ToString())
+                if (ci.Name.ToUpperInvariant() == Languages.FR.ToString())
                 {
                     result = 3;
                 }
                 else
                 {
-                    if (ci.Name == Languages.DE.ToString())
+                    if (ci.Name.ToUpperInvariant() == Languages.DE.ToString())
                     {
                         result = 4;
                     }
