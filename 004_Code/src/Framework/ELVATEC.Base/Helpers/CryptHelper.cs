@@ -652,13 +652,21 @@ namespace ELVATEC.Base.Helpers
 
             uint outputLength = 0;
             IntPtr pOut = IntPtr.Zero;
-            while (Buffer_Decompress(inputArray, (uint)inputArray.Length, pOut, ref outputLength) == (int)CRYPTRETCODES.OUTPUT_BUFFER_TOO_SMALL)
+            int retcode = (int)CRYPTRETCODES.OK;
+            while ((retcode = Buffer_Decompress(inputArray, (uint)inputArray.Length, pOut, ref outputLength)) == (int)CRYPTRETCODES.OUTPUT_BUFFER_TOO_SMALL)
             {
                 // non inizializzata || inizializzata e size cambiata
                 if (pOut != IntPtr.Zero)
                     Marshal.FreeHGlobal(pOut);
 
                 pOut = Marshal.AllocHGlobal((int)outputLength);
+            }
+
+            if (retcode != (int)CRYPTRETCODES.OK)
+            {
+                if (pOut != IntPtr.Zero)
+                    Marshal.FreeHGlobal(pOut);
+                return ERRORCODES.DECODE_ERROR;
             }
 
             outputArray = new byte[outputLength];
