@@ -49,7 +49,7 @@ namespace ELVATEC.Base.Helpers
 
                 if (text != null && int.TryParse(text, out digits))
                 {
-                    if (positive && Convert.ToInt32(text) >= 0)
+                    if (!positive || digits >= 0)
                     {
                         return true;
                     }
