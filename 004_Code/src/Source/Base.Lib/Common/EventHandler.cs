@@ -102,6 +102,7 @@ namespace ELVATEC.Base.Common
                 List<EventSubscription> _subscriptions = this.m_eventSubscribers[e.EventType];
                 if (_subscriptions != null)
                 {
+                    _subscriptions = new List<EventSubscription>(_subscriptions);
                     for (int i = 0; i < _subscriptions.Count; i++)
                     {
                         EventSubscription subscription = _subscriptions[i];
