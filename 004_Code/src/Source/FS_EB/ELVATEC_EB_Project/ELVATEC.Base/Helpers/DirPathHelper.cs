@@ -59,7 +59,7 @@ namespace ELVATEC.Base.Helpers
             var VirtualPath = uri.ToString().Split(new string[] { "Route" }, StringSplitOptions.None)[0];
 
             var AppPath = uri.Segments;
-            string AppURL = string.Format("{0}://{1}/{2}", uri.Scheme, uri.Host, AppPath[1]);
+            string AppURL = string.Format("{0}://{1}/{2}", uri.Scheme, uri.Authority, AppPath[1]);
 
             return AppURL;
         }
@@ -133,7 +133,7 @@ namespace ELVATEC.Base.Helpers
                     DirectoryInfo di = Directory.CreateDirectory(dir_path);
                     retcode = FileHelper.FileWriteAllText(testfname, "Test", out errMsg);
                 }
-                rslt = true;
+                rslt = (retcode == 0);
             }
             catch (Exception ex) { errMsg = ex.Message; return false; }
             finally
