@@ -191,6 +191,9 @@ namespace ELVATEC.BL
                         string app_error = Resources.Application_is_not_accessible_;
                         Diary.WriteDiaryLog(KeysHelper.DIARY_ROW_TYPE_20020, DateTime.Now,
                            this.CurrentUser.UserID, null, null, null, app_error);
+                        Session.DeleteCurrentSession(currentUser.UserID);
+                        telnorix.WebGUI.Common.VWGHelper.SetSessionObject(KeysHelper.USER_SESSION_KEY, null);
+                        VWGContext.Current.Session.IsLoggedOn = false;
                         result = LogonERRORCODES.GENERIC_ERROR;
                     }
                     else
