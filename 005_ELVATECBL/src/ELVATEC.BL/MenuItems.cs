@@ -13,8 +13,11 @@ using System.Linq.Expressions;
 
 namespace ELVATEC.BL {
     public static class MenuItems {
+        [ThreadStatic]
         private static IQueryable<MenuItem> _qry;
+        [ThreadStatic]
         private static IUser _user;
+        [ThreadStatic]
         private static System.Globalization.CultureInfo _cultureInfo;
 
         public static void GetSecuredItems(UnitOfWork context) {
