@@ -60,7 +60,7 @@ namespace ELVATEC.BL
                     }
                 }
             }
-            catch { }
+            catch { throw; }
 
             return res;
         }
