@@ -133,6 +133,7 @@ namespace ELVATEC.BL
             DbConnection connection;
             DbCommand command;
             string sqlQuery;
+            DbTransaction transaction = null;
 
             try
             {
@@ -150,6 +151,8 @@ namespace ELVATEC.BL
                     sqlQuery = " \r\nTRUNCATE TABLE t_user_functions";
 
                     connection.Open();
+                    transaction = connection.BeginTransaction();
+                    command.Transaction = transaction;
                     command.CommandText = sqlQuery;
                     command.ExecuteNonQuery();
 
@@ -167,6 +170,7 @@ VALUES ({0},{1},now(),{2});";
                     }
 
                     command.ExecuteNonQuery();
+                    transaction.Commit();
                 }
                 catch (Exception ex)
                 {
@@ -174,9 +178,14 @@ VALUES ({0},{1},now(),{2});";
                     //Logging
                     SmartInspect.SiAuto.Main.LogDebug("Query string: {0}", command.CommandText);
                     SmartInspect.SiAuto.Main.LogException(ex);
+                    if (transaction != null)
+                        transaction.Rollback();
                 }
                 finally
                 {
+                    if (transaction != null)
+                        transaction.Dispose();
+
                     if (command != null)
                     {
                         command.Parameters.Clear();
