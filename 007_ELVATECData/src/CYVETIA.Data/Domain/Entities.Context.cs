@@ -23,6 +23,7 @@ namespace ELVATEC.Data
         public override int SaveChanges()
         {
             var entities = new HashSet<IDetectChangesEntity>();
+            ChangeTracker.DetectChanges();
             foreach (ObjectStateEntry entry in ObjectContext.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified))
             {
                 var validatingEntity = entry.Entity as IValidatingEntity; 
