@@ -55,7 +55,7 @@ namespace ELVATEC.Data
             get
             {
                 string[] result = new string[0];
-                if (!string.IsNullOrEmpty(tpc_text)) result = tpc_text.Split(new string[] { "\n" }, StringSplitOptions.None);
+                if (!string.IsNullOrEmpty(tpc_text)) result = tpc_text.Split(new string[] { "\\n", "\n" }, StringSplitOptions.None);
                 return result;
             }
         }
