@@ -230,6 +230,9 @@ namespace ELVATEC.Data
                        .OrderByDescending(q => q.ttd_date_insert).FirstOrDefault<TaskDetail>();
             }            
 
+            if (td == null)
+                return retVal;
+
             var message = string.Empty;
             if ((td.ttd_taskstatus_id == 1) && string.IsNullOrEmpty(td.ttd_message))
             {
