@@ -184,7 +184,7 @@ namespace ELVATEC.Data
                 using (UnitOfWork uow = UnityHelper.Container.Resolve<UnitOfWork>())
                 {
                     LinkedList<FileAndFolder> pathParentOld = new LinkedList<FileAndFolder>();
-                    uow.FileAndFolderRepository.GetParents(oldFileAndFolder.tff_key, ref pathParentOld);
+                    uow.FileAndFolderRepository.GetParents(oldFileAndFolder.tff_parent_id, ref pathParentOld);
                     foreach (FileAndFolder item in pathParentOld)
                     {
                         tmpPercorsoOld += String.Format("{0}->", item.tff_name);
