@@ -99,6 +99,7 @@ order by hierarchy";
                 catch (Exception e)
                 {
                     Console.WriteLine(e.Message);
+                    throw;
                 }
                 finally
                 {
