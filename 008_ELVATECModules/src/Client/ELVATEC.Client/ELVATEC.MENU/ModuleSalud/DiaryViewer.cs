@@ -17,6 +17,7 @@ namespace ELVATEC.Modules
         }
         public DiaryViewer(Alert alertObj)
         {
+            InitializeComponent();
             _alert = alertObj;
         }
         #endregion
