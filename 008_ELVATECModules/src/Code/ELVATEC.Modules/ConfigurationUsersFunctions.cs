@@ -378,7 +378,7 @@ namespace ELVATEC.Modules {
                         currentRow.DefaultCellStyle = dataGridViewCellStyle19;
                     }
 
-                    currentRow.Cells[0].Value = String.Format("{0}{1}", uf[0], String.Format(" ({0})", uf[10]));
+                    currentRow.Cells[0].Value = String.Format("{0}{1}", uf[0], String.Format(" ({0})", uf[uf.Length - 2]));
 
                     int userStatus = 0;
                     if (!int.TryParse(uf[1], out userStatus)) {
@@ -387,7 +387,7 @@ namespace ELVATEC.Modules {
                     string st = ((UserStatus)userStatus).ToString();
                     currentRow.Cells[1].Value = st;
 
-                    currentRow.Cells[10].Value = userStatus;
+                    currentRow.Cells["colStatusId"].Value = userStatus;
 
                     DataGridViewCell cel = currentRow.Cells[1];
                     DataGridViewCellPanel pan = cel.Panel;
@@ -440,9 +440,9 @@ namespace ELVATEC.Modules {
                     cel.Colspan = 1;
                     cel.Rowspan = 1;
 
-                    currentRow.Cells[9].Value = uf[2];
-                    currentRow.Cells[11].Value = uf[10];
-                    currentRow.Cells[12].Value = isConnected;
+                    currentRow.Cells["colUserId"].Value = uf[2];
+                    currentRow.Cells["colUserLogin"].Value = uf[uf.Length - 2];
+                    currentRow.Cells["colLoggedIn"].Value = isConnected;
 
                     int funUab = 0;
                     for (int i = 3; i < uf.Length - 2; i++) {
@@ -673,6 +673,8 @@ namespace ELVATEC.Modules {
             if (this.ValidateAll()) {
                 if (this.SaveData() == 0)
                     this.ShowMessage(true);
+                else
+                    ELVATEC.BL.Helpers.NotificationHelper.ShowError("Salvataggio non riuscito");
             }
         }
 
