@@ -88,6 +88,7 @@ namespace Gizmox.WebGUI.Forms
     public class ComboBox : ListControl
     {
         private int _selectedIndex = -1;
+        private bool _boundToSource;
 
         public ComboBox()
         {
@@ -163,8 +164,11 @@ namespace Gizmox.WebGUI.Forms
                 int index = selected != null ? Items.IndexOf(selected) : -1;
                 SelectedIndex = index >= 0 ? index : (Items.Count > 0 ? 0 : -1);
             }
+            else if (DataSource == null && _boundToSource)
+                Items.Clear();
             else if (_selectedIndex >= 0)
                 base.Text = GetItemText(Items[_selectedIndex]);
+            _boundToSource = list != null;
         }
 
         private void ItemsChanged()

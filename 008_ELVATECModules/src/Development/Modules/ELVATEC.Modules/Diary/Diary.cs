@@ -578,7 +578,8 @@ namespace ELVATEC.Modules
                                 break;
                             result++;
                         }
-                        cboEvents.SelectedIndex = result;
+                        if (result < cboEvents.Items.Count)
+                            cboEvents.SelectedIndex = result;
                     }
                 }
                 if (alertObj != null)
@@ -592,7 +593,8 @@ namespace ELVATEC.Modules
                                 break;
                             result++;
                         }
-                        cboAlerts.SelectedIndex = result;
+                        if (result < cboAlerts.Items.Count)
+                            cboAlerts.SelectedIndex = result;
                     }
                 }
                 if (form != null)
@@ -763,6 +765,10 @@ namespace ELVATEC.Modules
                 cboAlerts.DisplayMember = "EntityValue";
                 cboAlerts.ValueMember = "ID";
                 cboAlerts.DataSource = Alerts.Get(_cultureInfo, selection);
+            }
+            else
+            {
+                cboAlerts.DataSource = null;
             }
             cboAlerts.Visible = selection >= 0;
             lblAlert.Visible = cboAlerts.Visible;
