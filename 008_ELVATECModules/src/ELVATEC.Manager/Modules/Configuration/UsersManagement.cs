@@ -27,10 +27,19 @@ namespace ELVATEC.Modules
                 _selectedUser = selectedRow.Cells[this.colRefObject.Index].Value as ELVATEC.Data.User;
 
                 _selectedUser.usr_is_present = (short)(1 - _selectedUser.usr_is_present); 
-                using (UnitOfWork dataAccess = UnityHelper.Container.Resolve<UnitOfWork>())
+                try
                 {
-                    dataAccess.UserRepository.Update (_selectedUser);
-                    dataAccess.Save();
+                    using (UnitOfWork dataAccess = UnityHelper.Container.Resolve<UnitOfWork>())
+                    {
+                        dataAccess.UserRepository.Update (_selectedUser);
+                        dataAccess.Save();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    _selectedUser.usr_is_present = (short)(1 - _selectedUser.usr_is_present);
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
 
                 if (_selectedUser.usr_is_present == 1) //present
