@@ -271,7 +271,7 @@ namespace ELVATEC.Modules
 								Gurock.SmartInspect.SiAuto.Main.LogException(ex);
 							}
 						}
-						string fileName = String.Format("{0}_{1}", _fileOrFolder.tff_key, _uploadedObjFile.OriginalFileName);
+						string fileName = String.Format("{0}_{1}", _fileOrFolder.tff_key, System.IO.Path.GetFileName(_uploadedObjFile.OriginalFileName));
 						string fileNameEx = String.Format(@"{0}\{1}", installPath, fileName);
 						string strInfoError = string.Empty;
 						int result = FileHelper.FileCopy(_uploadedObjFile.FileName, fileNameEx, true, ref strInfoError);
@@ -314,8 +314,11 @@ namespace ELVATEC.Modules
 						{
 							using (UnitOfWork uow = telnorix.Base.UnityHelper.Container.Resolve<UnitOfWork>())
 							{
-								uow.FileAndFolderRepository.Delete(_fileOrFolder);
-								uow.Save();
+								if (operation == 0)
+								{
+									uow.FileAndFolderRepository.Delete(_fileOrFolder);
+									uow.Save();
+								}
 							}
 
 							if (!string.IsNullOrEmpty(strInfoError))
