@@ -131,6 +131,11 @@ namespace ELVATEC.Modules
                     {
                         _cpEvent = uow.EventRepository.GetByID(_alertObj.tal_civil_protection_event_id);
                     }
+                    else
+                    {
+                        _alertId = 0;
+                        _alertObj = new Alert();
+                    }
                 }
             }
             else
