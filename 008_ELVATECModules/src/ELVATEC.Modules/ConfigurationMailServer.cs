@@ -108,11 +108,11 @@ namespace ELVATEC.Modules
             try
             {
                 _smtp_pw = context.SystemConfigRepository.GetByID((int)SysConfigTypes.SmtpPassword);
-                _old_smtp_pw = _smtp_pw.cfg_value.ToString();
+                _old_smtp_pw = _smtp_pw.cfg_value;
             }
             catch
             {
-
+                throw;
             }
 
             if (_smtp_pw != null && !string.IsNullOrEmpty(_smtp_pw.cfg_value))
@@ -161,7 +161,7 @@ namespace ELVATEC.Modules
                 #endregion
             }
             context.SystemConfigRepository.Update(_smtp_pw);
-            _new_smtp_pw = _smtp_pw.cfg_value.ToString();
+            _new_smtp_pw = _smtp_pw.cfg_value;
             #endregion
         }
 
