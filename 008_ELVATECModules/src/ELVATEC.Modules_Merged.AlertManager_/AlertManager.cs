@@ -61,6 +61,8 @@ namespace ELVATEC.Modules
             else if (btnModify.Tag != null && btnModify.Tag.ToString() == "SAVE")
             {
                 SaveCPEvent();
+                if (_cpEvent == null)
+                    return;
                 lblEventDescription.Visible = true;
                 lblEventDescription.Text = txtPCEvent.Text;
                 txtPCEvent.Visible = !lblEventDescription.Visible;
