@@ -180,7 +180,10 @@ namespace ELVATEC.Modules
 
                     ShowNotePanel(false);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(String.Format("Errore durante il salvataggio: {0}", ex.Message));
+                }
             }
         }
 
