@@ -369,14 +369,14 @@ namespace ELVATEC.Modules
         private void txtMessageRow1_TextChanged(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(txtMessageRow1.Text))
-                _newCommand.TextRow1 += string.Format("{0}\\n", txtMessageRow1.Text);
+                _newCommand.TextRow1 = string.Format("{0}\\n", txtMessageRow1.Text);
         }
 
 
         private void txtMessageRow2_TextChanged(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(txtMessageRow2.Text))
-                _newCommand.TextRow2 += string.Format("{0}\\n", txtMessageRow2.Text);
+                _newCommand.TextRow2 = string.Format("{0}\\n", txtMessageRow2.Text);
         }
 
         private void txtMessageRow3_TextChanged(object sender, EventArgs e)
