@@ -159,6 +159,7 @@ namespace ELVATEC.Modules
             }
             catch
             {
+                throw;
             }
         }
 
@@ -169,7 +170,7 @@ namespace ELVATEC.Modules
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void btnTakingCharge_Click(object sender, EventArgs e)
         {
-            if (_task.tta_status == (int)Base.enTaskStatus.INSERTED)
+            if (this.pnlTakingCharge.Visible)
             {
                 SetOwner();
                 this.pnlTakingCharge.Visible = false;
@@ -209,6 +210,7 @@ namespace ELVATEC.Modules
             }
             catch
             {
+                throw;
             }
         }
 
