@@ -132,6 +132,7 @@ namespace ELVATEC.Modules
             catch (Exception ex)
             {
                 SiAuto.Main.LogException(ex);
+                throw;
             }
         }
         #endregion
