@@ -154,7 +154,7 @@ namespace ELVATEC.Modules
                 }
                 this.ShowMessage(true);
             }
-            catch { }
+            catch { throw; }
         }
         #endregion
 
