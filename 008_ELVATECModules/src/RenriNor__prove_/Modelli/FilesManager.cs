@@ -422,6 +422,7 @@ namespace ELVATEC.Modules
         /// <param name="e"></param>
         private void dgvFileAndFolder_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) { return; }
             DataGridViewRow selectedRow = this.dgvFileAndFolder.Rows[e.RowIndex];
             int id = (int)selectedRow.Cells[(int)TableField.ID].Value,
                 type = (int)selectedRow.Cells[(int)TableField.TypeId].Value,
@@ -539,8 +540,10 @@ namespace ELVATEC.Modules
                 using (UnitOfWork cntx = UnityHelper.Container.Resolve<UnitOfWork>())
                 {
                     file = cntx.FileAndFolderRepository.GetByID(_itemToDelete);
-                    if (file.tff_type == (int)FileAndFolderTypes.FILE && System.IO.File.Exists(file.tff_url))
-                        System.IO.File.Delete(file.tff_url);
+                    string filePath = string.Format("{0}{1}", SystemConfigVarValue.Get(SysConfigTypes.ELENCO_MODELLI,
+                                        ELVATEC.Base.Helpers.DirPathHelper.getInstallPath()), file.tff_url);
+                    if (file.tff_type == (int)FileAndFolderTypes.FILE && System.IO.File.Exists(filePath))
+                        System.IO.File.Delete(filePath);
 
                     cntx.FileAndFolderRepository.Delete(file);
                     cntx.Save();
