@@ -29,6 +29,8 @@ namespace ELVATEC.Modules
 			{
 				string strError = string.Empty;
                 Users.Save(_selectedUser, out strError);
+                if (!string.IsNullOrEmpty(strError))
+                    throw new Exception(strError);
                 _selectedUserId = _selectedUser.usr_key;
 			}                        
 		}
