@@ -76,8 +76,15 @@ namespace ELVATEC.Web.Applications
                 string cookiesValueTheme = VWGHelper.GetCookiesParameter("USER_THEME");
                 if (string.IsNullOrEmpty(cookiesValueCulture) == false)
                 {
-                    CultureHelper.CurrentCulture = new System.Globalization.CultureInfo(cookiesValueCulture);
-                    CultureHelper.InitApplicationCulture();
+                    try
+                    {
+                        CultureHelper.CurrentCulture = new System.Globalization.CultureInfo(cookiesValueCulture);
+                        CultureHelper.InitApplicationCulture();
+                    }
+                    catch (ArgumentException)
+                    {
+                        CultureHelper.InitApplicationCultureForBrowser(this.Context);
+                    }
                 }
 
                 else
