@@ -231,7 +231,7 @@ namespace telnorix.WebGUI.Controls.Ownerdraw
             private void TreeView_AfterSelect(object sender, TreeViewEventArgs e)
             {
                 this.m_parent.Text = e.Node.Label;
-                this.m_parent.Value = e.Node.Tag.ToString();
+                this.m_parent.Value = Convert.ToString(e.Node.Tag);
                 //Close the dropdown
                 Close();
             }
