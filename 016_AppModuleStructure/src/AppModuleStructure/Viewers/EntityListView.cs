@@ -140,7 +140,7 @@ namespace telnorix.WebGUI.Entities.Viewers
                 }
             }
             EntityListViewItem bndListItem = nextOrPrevItem as EntityListViewItem;
-            return bndListItem.DataBoundItem;
+            return bndListItem != null ? bndListItem.DataBoundItem : null;
         }
 
         #endregion
