@@ -156,7 +156,7 @@ namespace telnorix.WebGUI.Entities.Viewers
                 nextOrPrevNode = this.SelectedNode.Parent;
             }
             EntityTreeNode bndTreeNode = nextOrPrevNode as EntityTreeNode;
-            return bndTreeNode.DataBoundItem;
+            return bndTreeNode != null ? bndTreeNode.DataBoundItem : null;
         }
 
         #endregion
