@@ -22,7 +22,10 @@ namespace telnorix.WebGUI.UIPanel.Controllers
             {
                 if (workplace.ActiveModule == null || !workplace.ActiveModule.Modal || (workplace.ActiveModule.Modal && module.CallerModule == workplace.ActiveModule))
                 {
-                    ShowModule(workplace, module, true);
+                    ctrl = (Control)module;
+                    ctrl.Show();
+                    ctrl.BringToFront();
+                    module.Refresh(null, new EventArgs());
                     res = module;
                 }
             }
