@@ -257,8 +257,10 @@ namespace Gizmox.WebGUI.Forms
 
     public class MenuItem : Menu
     {
-        public MenuItem(string text) { Text = text; }
+        public MenuItem(string text) { Text = text; Enabled = true; }
 
         public string Text { get; set; }
+
+        public bool Enabled { get; set; }
     }
 }

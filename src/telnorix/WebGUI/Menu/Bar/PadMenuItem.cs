@@ -48,8 +48,6 @@ namespace telnorix.WebGUI.Menu.Bar
 
         public IAppMenuEntryDefinition MenuEntryDefinition { get; private set; }
 
-        public bool Enabled { get; set; }
-
         public string MenuItemID
         {
             get { return MenuEntryDefinition.ID; }
