@@ -1,6 +1,6 @@
 /* Stand-in for the Windows kernel32.dll functions the code imports: LoadLibrary / GetProcAddress / FreeLibrary
-   (CryptHelper, MDaemonHelper, KeysHelper) over dlopen, with small integer module handles because the code keeps
-   them in int; GetPrivateProfileString / WritePrivateProfileString (IniFileHelper, UTF-16 strings) over plain INI files. */
+   (CryptHelper, MDaemonHelper, KeysHelper) over dlopen, with small integer module handles because KeysHelper keeps
+   them in int (returned as intptr_t for the callers that keep them in IntPtr); GetPrivateProfileString / WritePrivateProfileString (IniFileHelper, UTF-16 strings) over plain INI files. */
 #include <dlfcn.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -20,7 +20,7 @@ static char *posix_path(const char *p)
     return s;
 }
 
-int LoadLibrary(const char *name)
+intptr_t LoadLibrary(const char *name)
 {
     char *path = posix_path(name);
     void *h = dlopen(path, RTLD_NOW | RTLD_LOCAL);

@@ -85,7 +85,7 @@ namespace ELVATEC.Base.Helpers
             {
                 if (_Buffer_Encode == null)
                 {
-                    if (_hCryptLibrary == 0) 
+                    if (_hCryptLibrary == IntPtr.Zero) 
                         return null;
     
                     IntPtr pAddressOfFunctionToCall = GetProcAddress(_hCryptLibrary, "EVNEVEL_CRYPT_buffer_encode");
@@ -108,7 +108,7 @@ namespace ELVATEC.Base.Helpers
             {
                 if (_Buffer_Status == null)
                 {
-                    if (_hCryptLibrary == 0)
+                    if (_hCryptLibrary == IntPtr.Zero)
                         return null;
 
                     IntPtr pAddressOfFunctionToCall = GetProcAddress(_hCryptLibrary, "EVNEVEL_CRYPT_buffer_status");
@@ -131,7 +131,7 @@ namespace ELVATEC.Base.Helpers
             {
                 if (_Buffer_Decode == null)
                 {
-                    if (_hCryptLibrary == 0)
+                    if (_hCryptLibrary == IntPtr.Zero)
                         return null;
 
                     IntPtr pAddressOfFunctionToCall = GetProcAddress(_hCryptLibrary, "EVNEVEL_CRYPT_buffer_decode");
@@ -154,7 +154,7 @@ namespace ELVATEC.Base.Helpers
             {
                 if (_Buffer_Compress == null)
                 {
-                    if (_hCryptLibrary == 0)
+                    if (_hCryptLibrary == IntPtr.Zero)
                         return null;
 
                     IntPtr pAddressOfFunctionToCall = GetProcAddress(_hCryptLibrary, "EVNEVEL_CRYPT_buffer_compress");
@@ -178,7 +178,7 @@ namespace ELVATEC.Base.Helpers
             {
                 if (_Buffer_Decompress == null)
                 {
-                    if (_hCryptLibrary == 0)
+                    if (_hCryptLibrary == IntPtr.Zero)
                         return null;
 
                     IntPtr pAddressOfFunctionToCall = GetProcAddress(_hCryptLibrary, "EVNEVEL_CRYPT_buffer_decompress");
@@ -195,22 +195,22 @@ namespace ELVATEC.Base.Helpers
 
         [DllImport("kernel32.dll")]
         [DebuggerNonUserCode]
-        static extern int LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
+        static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
 
         [DllImport("kernel32.dll")]
         [DebuggerNonUserCode]
-        static extern IntPtr GetProcAddress(int hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
+        static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
 
         [DllImport("kernel32.dll")]
         [DebuggerNonUserCode]
-        static extern bool FreeLibrary(int hModule);
+        static extern bool FreeLibrary(IntPtr hModule);
 
         
         private bool _initialized = false;
 
         private bool _disposed = false;
 
-        private int _hCryptLibrary = 0;
+        private IntPtr _hCryptLibrary = IntPtr.Zero;
 
         private string _cryptDllPath;
 
@@ -223,7 +223,7 @@ namespace ELVATEC.Base.Helpers
         {
             _initialized = false;
             _disposed = false;
-            _hCryptLibrary = 0;
+            _hCryptLibrary = IntPtr.Zero;
             _Buffer_Encode = null;
             _Buffer_Decode = null;
             _Buffer_Status = null;
@@ -243,7 +243,7 @@ namespace ELVATEC.Base.Helpers
                 return ERRORCODES.CANNOT_FIND_DLL;
 
             _hCryptLibrary = LoadLibrary(_cryptDllPath);
-            if (_hCryptLibrary == 0)
+            if (_hCryptLibrary == IntPtr.Zero)
                 throw new ELVATEC.Base.Common.Exception(String.Format("Cannot load {0}", _cryptDllPath));
 
             _initialized = true;
@@ -262,10 +262,10 @@ namespace ELVATEC.Base.Helpers
         {
             if (!this._disposed)
             {
-                if (_hCryptLibrary != 0)
+                if (_hCryptLibrary != IntPtr.Zero)
                 {
                     FreeLibrary(_hCryptLibrary);
-                    _hCryptLibrary = 0;
+                    _hCryptLibrary = IntPtr.Zero;
                 }
 
                 this._disposed = true;
