@@ -85,6 +85,9 @@ namespace ELVATEC.Tests.Jobs
 
             Browser.OpenLogin();
             Assert.AreEqual("it", Context.Current.CurrentUICulture.Name, "appSetting ApplicationCulture");
+
+            Browser.OpenLogin("USER_CULTURE", "zz-?");
+            Assert.AreEqual("it", Context.Current.CurrentUICulture.Name, "an unknown cookie culture: the browser's language");
         }
 
         [TestMethod]
@@ -130,6 +133,19 @@ namespace ELVATEC.Tests.Jobs
             Assert.AreEqual(Resources.Application_Error, Browser.Find<Label>("lblError").Text);
             Assert.IsFalse(Context.Current.Session.IsLoggedOn);
             Assert.IsTrue(Browser.DiaryRows(before, 20020, Resources.mod_msg_LOGONAppError) > 0);
+
+            UsersScreens.NewUser("zzj02", "pw02");
+            TestDb.Sql("UPDATE sys_config SET cfg_value = '1' WHERE cfg_id = 54");
+            try
+            {
+                Browser.TypeAndLogin("zzj02", "pw02");
+                Assert.IsFalse(Context.Current.Session.IsLoggedOn, "test environment: only administrators log in");
+            }
+            finally
+            {
+                TestDb.Sql("UPDATE sys_config SET cfg_value = '0' WHERE cfg_id = 54");
+                UsersScreens.DeleteUsers(before, "zzj02");
+            }
         }
 
         [TestMethod]

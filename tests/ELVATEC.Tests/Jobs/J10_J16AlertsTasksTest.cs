@@ -279,6 +279,17 @@ namespace ELVATEC.Tests.Jobs
             Assert.AreEqual(1, DiaryRows("tdr_task_id", taskId, 3020));
             Assert.IsInstanceOfType(ActiveModule, typeof(ToDoList));
 
+            int othersId = NewTask(alertId, 2);
+            TestDb.Sql("UPDATE t_tasks SET tta_owner_id = 1 WHERE tta_key = @p0", othersId);
+            Browser.LogIn(Login, Password);
+            tasks = Find<DataGridView>("dgvTasks");
+            tasks.PerformCellDoubleClick(Row(tasks, othersId), 1);
+            Click("btnTakingCharge");
+            Assert.AreEqual(_userId, Value<int>("tta_owner_id", "t_tasks", "tta_key", othersId), "a task in another's charge is taken over");
+            Find<TextBox>("txtDescription").Text = "Zz fatto anche questo";
+            Click("btnDone");
+            Assert.AreEqual(3, Value<int>("tta_status", "t_tasks", "tta_key", othersId));
+
             int assignedId = NewTask(alertId, 2);
             OpenAlert(alertId);
             Func<TaskDetails> open = () =>
@@ -354,6 +365,7 @@ namespace ELVATEC.Tests.Jobs
             Find<TextBox>("txtPCEvent").Text = "Zz evento esistente";
             Click("btnModify");
             Assert.AreEqual("Zz evento R", Value<string>("tce_description", "t_civil_protection_events", "tce_key", eventId));
+            Assert.IsTrue(Find<TextBox>("txtPCEvent").Visible, "a refused name stays in editing");
 
             Click("btnNewTask");
             Click("btnSaveTask");

@@ -71,6 +71,12 @@ namespace ELVATEC.Tests.Jobs
             Find<DatePicker>("dtpToDate").Value = DateTime.Today.AddDays(-1);
             Find<Button>("btnSearch").PerformClick();
             CollectionAssert.AreEqual(new[] { _oldRowId }, Ids(grid));
+
+            Find<ComboBox>("cboAlerts").SelectedValue = _alertId;
+            Find<ComboBox>("cboEvents").SelectedIndex = 0;
+            Find<TextBox>("txtLastNDays").Text = "1";
+            Find<Button>("btnSearch").PerformClick();
+            CollectionAssert.Contains(Ids(grid), _newRowId, "without an event the hidden alert filters nothing");
         }
 
         [TestMethod]

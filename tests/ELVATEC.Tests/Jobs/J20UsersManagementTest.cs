@@ -207,6 +207,8 @@ namespace ELVATEC.Tests.Jobs
             grid = Browser.Find<DataGridView>("dgvUsers");
             grid.PerformCellClick(UsersScreens.Row(grid, "colId", 1), 1);
             Assert.IsFalse(Browser.Find<Button>("btnDelete").Enabled, "no other administrator would remain");
+            UsersScreens.Click("btnView");
+            Assert.IsFalse(Browser.Find<Panel>("pnlIsSysAdmin").Enabled, "the last administrator keeps the right");
         }
     }
 }

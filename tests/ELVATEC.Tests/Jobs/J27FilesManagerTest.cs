@@ -31,7 +31,7 @@ namespace ELVATEC.Tests.Jobs
         [TestCleanup]
         public void Cleanup()
         {
-            // Deleting an uploaded file leaves it on disk (DeleteFile looks for the stored relative path as it is).
+            // The uploads of a test that stopped before deleting them.
             foreach (string uploaded in Directory.GetFiles(DirPathHelper.getInstallPath(), "*_zzj27.txt"))
                 File.Delete(uploaded);
             TestDb.Sql("DELETE FROM t_files_and_folders WHERE tff_key > @p0", _lastItem);
@@ -69,6 +69,7 @@ namespace ELVATEC.Tests.Jobs
             grid.PerformCellClick(2, grid.Columns["colDelete"].Index);
             Context.Current.MessageBoxes.Last().Answer(DialogResult.Yes);
             CollectionAssert.AreEqual(new[] { "..", "Zz sotto", "www.example.org" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colName"].Value).ToArray());
+            Assert.IsFalse(File.Exists(DirPathHelper.getInstallPath() + url), "the uploaded file goes with its entry");
             CollectionAssert.IsSubsetOf(new[] { 7030, 7050, 7060, 7070 }, Column<int>("SELECT tdr_row_type_id FROM t_diary WHERE tdr_key > @p0", _lastDiary));
         }
 
