@@ -13,7 +13,7 @@ using LogonHandler = ELVATEC.BL.LogonHandler;
 
 namespace ELVATEC.Tests.Modules
 {
-    /// <summary>Issue 9: every screen class of ELVATEC.Modules opens with the Visual WebGui stand-in, in a session of the
+    /// <summary>Every screen class of ELVATEC.Modules opens with the Visual WebGui stand-in, in a session of the
     /// seed's administrator on the test database, after the program's start.</summary>
     [TestClass]
     public class ModulesConstructTest
