@@ -200,24 +200,24 @@ namespace ELVATEC.Modules {
             this._loggedUser.CheckSession();
             using (UnitOfWork context = UnityHelper.Container.Resolve<UnitOfWork>()) {
                 // DataGridView columns: user name
-                DataGridViewTextBoxColumn colUserId = new DataGridViewTextBoxColumn();
-                colUserId.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                colUserId.HeaderText = "Nome";
-                colUserId.Name = "colUserName";
-                colUserId.SortMode = DataGridViewColumnSortMode.Programmatic;
-                colUserId.ReadOnly = true;
-                dgvUsersFunction.Columns.Add(colUserId); // add column
+                DataGridViewTextBoxColumn colUserName = new DataGridViewTextBoxColumn();
+                colUserName.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                colUserName.HeaderText = "Nome";
+                colUserName.Name = "colUserName";
+                colUserName.SortMode = DataGridViewColumnSortMode.Programmatic;
+                colUserName.ReadOnly = true;
+                dgvUsersFunction.Columns.Add(colUserName); // add column
 
-                this._sortColumn = colUserId;
+                this._sortColumn = colUserName;
                 this._sortDirection = System.ComponentModel.ListSortDirection.Ascending;
 
-                DataGridViewTextBoxColumn colStatusId = new DataGridViewTextBoxColumn();
-                colStatusId.HeaderText = "Stato";
-                colStatusId.Name = "colUserStatus";
-                colStatusId.SortMode = DataGridViewColumnSortMode.Programmatic;
-                colStatusId.ReadOnly = true;
-                colStatusId.Width = 100;
-                dgvUsersFunction.Columns.Add(colStatusId); // add column
+                DataGridViewTextBoxColumn colUserStatus = new DataGridViewTextBoxColumn();
+                colUserStatus.HeaderText = "Stato";
+                colUserStatus.Name = "colUserStatus";
+                colUserStatus.SortMode = DataGridViewColumnSortMode.Programmatic;
+                colUserStatus.ReadOnly = true;
+                colUserStatus.Width = 100;
+                dgvUsersFunction.Columns.Add(colUserStatus); // add column
 
                 // DataGridView columns: functions columns
                 var funcs = context.SystemPPCFunctionRepository.Get(orderBy: q => q.OrderBy(r => r.spf_key));
@@ -236,12 +236,12 @@ namespace ELVATEC.Modules {
                 }
 
                 // DataGridView columns: user identifier
-                DataGridViewTextBoxColumn colUserId2 = new DataGridViewTextBoxColumn();
-                colUserId2.HeaderText = "ID";
-                colUserId2.Name = "colUserId";
-                colUserId2.Width = 5;
-                colUserId2.Visible = false;
-                dgvUsersFunction.Columns.Add(colUserId2); // add column
+                DataGridViewTextBoxColumn colUserId = new DataGridViewTextBoxColumn();
+                colUserId.HeaderText = "ID";
+                colUserId.Name = "colUserId";
+                colUserId.Width = 5;
+                colUserId.Visible = false;
+                dgvUsersFunction.Columns.Add(colUserId); // add column
 
                 // DataGridView columns: user status identifier
                 DataGridViewTextBoxColumn colUserStatusId = new DataGridViewTextBoxColumn();
@@ -354,10 +354,10 @@ namespace ELVATEC.Modules {
                 foreach (string row in lua) {
                     string[] uf = row.Split(',');
 
-                    string phoneNumber = uf[2].ToString();
+                    string userKey = uf[2];
 
                     int result = 0;
-                    int.TryParse(phoneNumber, out result);
+                    int.TryParse(userKey, out result);
                     ELVATEC.Data.User user = ELVATEC.BL.Users.GetById(result);
 
                     string isConnected = (ELVATEC.BL.Session.GetValidSessionsNumber(result) > 0) ? "Si" : "No";
