@@ -7,9 +7,9 @@ namespace ELVATEC.Base.Enums
     /// </summary>
     public enum ConnectionTypes
     {
-        [LocalizedDescriptionAttributre("ConnectionTypes_Unsafe", typeof(Resources))]
+        [LocalizedDescriptionAttribute("ConnectionTypes_Unsafe", typeof(Resources))]
         SMTP = 0,
-        [LocalizedDescriptionAttributre("ConnectionTypes_TLS_if_available", typeof(Resources))]
+        [LocalizedDescriptionAttribute("ConnectionTypes_TLS_if_available", typeof(Resources))]
         TLS_IF_AVAILABLE = 1,
         [Description("TLS")]
         TLS = 2,

@@ -9,9 +9,9 @@ namespace ELVATEC.Base.Enums
     {
         [Description("Bytes")]
         Bytes,
-        [LocalizedDescriptionAttributre("FileSizeUnitTypes_KB", typeof(Resources))]
+        [LocalizedDescriptionAttribute("FileSizeUnitTypes_KB", typeof(Resources))]
         KB,
-        [LocalizedDescriptionAttributre("FileSizeUnitTypes_MB", typeof(Resources))]
+        [LocalizedDescriptionAttribute("FileSizeUnitTypes_MB", typeof(Resources))]
         MB
     }
 }

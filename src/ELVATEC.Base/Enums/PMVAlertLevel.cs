@@ -5,15 +5,15 @@ namespace ELVATEC.Base.Enums
     /// </summary>
     public enum PMVAlertLevel
     {
-        [LocalizedDescriptionAttributre("R", typeof(Resources))]
+        [LocalizedDescriptionAttribute("R", typeof(Resources))]
         R,
-        [LocalizedDescriptionAttributre("lower_r", typeof(Resources))]
+        [LocalizedDescriptionAttribute("lower_r", typeof(Resources))]
         r,
-        [LocalizedDescriptionAttributre("g", typeof(Resources))]
+        [LocalizedDescriptionAttribute("g", typeof(Resources))]
         g,
-        [LocalizedDescriptionAttributre("b", typeof(Resources))]
+        [LocalizedDescriptionAttribute("b", typeof(Resources))]
         b,
-        [LocalizedDescriptionAttributre("t", typeof(Resources))]
+        [LocalizedDescriptionAttribute("t", typeof(Resources))]
         t
     }
 }

@@ -5,9 +5,9 @@ namespace ELVATEC.Base.Enums
     /// </summary>
     public enum YesNo
     {
-        [LocalizedDescriptionAttributre("YesNo_No", typeof(Resources))]
+        [LocalizedDescriptionAttribute("YesNo_No", typeof(Resources))]
         No = 0,
-        [LocalizedDescriptionAttributre("YesNo_Yes", typeof(Resources))]
+        [LocalizedDescriptionAttribute("YesNo_Yes", typeof(Resources))]
         Yes = 1
     }
 }

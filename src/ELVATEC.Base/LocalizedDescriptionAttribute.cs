@@ -6,11 +6,11 @@ using System.ComponentModel;
 
 namespace ELVATEC.Base
 {
-    public class LocalizedDescriptionAttributre : DescriptionAttribute
+    public class LocalizedDescriptionAttribute : DescriptionAttribute
     {
         private readonly string _resourceKey;
         private readonly ResourceManager _resource;
-        public LocalizedDescriptionAttributre(string resourceKey, Type resourceType)
+        public LocalizedDescriptionAttribute(string resourceKey, Type resourceType)
         {
             _resource = new ResourceManager(resourceType);
             _resourceKey = resourceKey;
