@@ -83,7 +83,7 @@ namespace ELVATEC.Data {
         /// <summary>
         /// Descrizione dell'evento
         /// </summary>
-        public String EeventDesc {
+        public String EventDesc {
             get {
                 Event evnt = null;
                 if (tal_civil_protection_event_id != null) {

@@ -176,7 +176,7 @@ namespace ELVATEC.Data
         {
             get
             {
-                return this.AlertRefObj.EeventDesc;
+                return this.AlertRefObj.EventDesc;
             }
         }
 

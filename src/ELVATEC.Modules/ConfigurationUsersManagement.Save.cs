@@ -86,7 +86,7 @@ namespace ELVATEC.Modules
                         if (_currentUser.IsFunctionsManager)
                             NotificationHelper.ShowConfirm(string.Format("{0}; verificare in Configurazione->Utenti e funzioni.", errMsg), new EventHandler(WarningOnDiary), "Attenzione", MessageBoxButtons.OK);
                         else
-                            NotificationHelper.ShowConfirm(string.Format("{0}; si vuole avvisare gli amministratori di funzione?", errMsg), new EventHandler(AlertFunctionsMenagers), "Attenzione", MessageBoxButtons.YesNo);
+                            NotificationHelper.ShowConfirm(string.Format("{0}; si vuole avvisare gli amministratori di funzione?", errMsg), new EventHandler(AlertFunctionsManagers), "Attenzione", MessageBoxButtons.YesNo);
                     }
                 }
 
@@ -123,7 +123,7 @@ namespace ELVATEC.Modules
             string fdoDescription = string.Format("L'utente {0} (login: {1}) è stato avvisato della non validità della griglia Utenti e Funzioni.", _currentUser.UserRealName, _currentUser.Username);
             ELVATEC.BL.Diary.WriteDiaryLog(4010, DateTime.Now, _currentUser.UserID, null, null, null, fdoDescription);
         }
-        protected virtual void AlertFunctionsMenagers(object sender, EventArgs e)
+        protected virtual void AlertFunctionsManagers(object sender, EventArgs e)
         {
             string fdoDescription;
             Form frmWarning = (Form)sender;

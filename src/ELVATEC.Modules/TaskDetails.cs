@@ -61,7 +61,7 @@ namespace ELVATEC.Modules
             _dateTimeFormat = String.Format("{0} HH:mm:ss", _dateFormat);
 
             Alert alert = _task.AlertRefObj;
-            String title = String.Format("{0}->{1}", alert.EeventDesc, alert.tal_subject);
+            String title = String.Format("{0}->{1}", alert.EventDesc, alert.tal_subject);
             this.Text = title;
 
             if (title.Length > 150)

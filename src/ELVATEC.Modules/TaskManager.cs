@@ -77,7 +77,7 @@ namespace ELVATEC.Modules
             this._dateTimeFormat = string.Format("{0} HH:mm:ss", _options.AccLocalDateFormat);
 
             var e = _task.AlertRefObj;
-            var message = string.Format("{0}->{1}", e.EeventDesc, e.tal_subject);
+            var message = string.Format("{0}->{1}", e.EventDesc, e.tal_subject);
             this.Text = message;
 
             if (message.Length > 150)

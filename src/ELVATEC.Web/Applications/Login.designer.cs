@@ -90,11 +90,11 @@ namespace ELVATEC.Web.Applications
                 else
                 {
                     string _cultureName = System.Configuration.ConfigurationManager.AppSettings["ApplicationCulture"];
-                    bool _isAppValided = false;
+                    bool _useBrowserCulture = false;
 
                     if (CultureHelper.ApplicationLanguages.FirstOrDefault(s => s.Equals(_cultureName, StringComparison.InvariantCultureIgnoreCase)) == null)
                     {
-                        _isAppValided = true;
+                        _useBrowserCulture = true;
                     }
                     else
                     {
@@ -109,11 +109,11 @@ namespace ELVATEC.Web.Applications
                         }
                         catch (Exception)
                         {
-                            _isAppValided = true;
+                            _useBrowserCulture = true;
                         }
                     }
 
-                    if (_isAppValided)
+                    if (_useBrowserCulture)
                     {
                         CultureHelper.InitApplicationCultureForBrowser(this.Context);
                     }
