@@ -647,7 +647,7 @@ namespace ELVATEC.Base.Helpers
                             days[0] = "sunday";
                             days[1] = "monday";
                             days[2] = "tuesday";
-                            days[3] = "wednesdy";
+                            days[3] = "wednesday";
                             days[4] = "thursday";
                             days[5] = "friday";
                             days[6] = "saturday";
