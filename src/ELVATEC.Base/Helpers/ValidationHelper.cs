@@ -86,8 +86,8 @@ namespace ELVATEC.Base.Helpers
             {
                 string text = ((TextBox)ctrl).Text;
                 int digits = -1;
-                if (text != null)
-                    int.TryParse(text, out digits);
+                if (text != null && !int.TryParse(text, out digits))
+                    digits = -1;
                 return digits;
             }
             return -1;

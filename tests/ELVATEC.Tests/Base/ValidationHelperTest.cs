@@ -25,6 +25,7 @@ namespace ELVATEC.Tests.Base
             Assert.AreEqual(587, ValidationHelper.CheckAndGetInteger(Box("587")));
             Assert.AreEqual(-1, ValidationHelper.CheckAndGetInteger(Box("0")));
             Assert.AreEqual(0, ValidationHelper.CheckAndGetIntegerValue(Box("0")));
+            Assert.AreEqual(-1, ValidationHelper.CheckAndGetIntegerValue(Box("due")));
             Assert.IsFalse(ValidationHelper.CheckNumber(new Label { Text = "1" }));
         }
 
