@@ -109,5 +109,35 @@ namespace ELVATEC.Tests.Library
             Assert.AreSame(viewer, workplace.ActiveModule);
             Assert.AreEqual(1, viewer.Started);
         }
+
+        private class GoneRowModule : AppModule, IAppViewer, IAppEditor
+        {
+            public void ViewEntity(object entity) { throw new System.Data.RowNotInTableException(); }
+
+            public object Entity { get { return null; } }
+
+            public void AddEntity() { }
+
+            public void EditEntity(object entity) { throw new System.Data.RowNotInTableException(); }
+        }
+
+        [TestMethod]
+        public void ARowGoneMeanwhileTakesTheModuleOutOfTheTargetPanel()
+        {
+            var list = new EntityListView();
+            list.Items.Add(new EntityListViewItem("Frana") { DataBoundItem = new Evento { ID = 1 } });
+            list.SelectedIndex = 0;
+            var workplace = new BasicWorkplace();
+            var controller = new MultiEntityController { EntityViewer = list, TargetPanel = workplace };
+            var viewer = new GoneRowModule();
+            var editor = new GoneRowModule();
+
+            controller.ViewEntity(viewer, FormOpenTypes.Show);
+            list.SelectedIndex = 0;
+            controller.EditEntity(editor, FormOpenTypes.Show);
+
+            Assert.IsFalse(workplace.CheckModuleExists(viewer));
+            Assert.IsFalse(workplace.CheckModuleExists(editor));
+        }
     }
 }

@@ -142,9 +142,12 @@ namespace telnorix.WebGUI.Entities.Controllers
                     ExceptionHelper.GetExceptionMessage(ex, true));
                 if (viewerModule != null)
                 {
-                    _host.HostWorkplace.RemoveModule(viewerModule);
+                    (_targetPanel ?? _host.HostWorkplace).RemoveModule(viewerModule);
                 }
-                _host.HostWorkplace.ShowModule(_host);
+                if (_host != null)
+                {
+                    _host.HostWorkplace.ShowModule(_host);
+                }
                 if (EntitiesRefreshed(null))
                 {
                     _viewer.SelectedItem = entity;
@@ -211,9 +214,12 @@ namespace telnorix.WebGUI.Entities.Controllers
                         ExceptionHelper.GetExceptionMessage(ex, true));
                     if (editorModule != null)
                     {
-                        _host.HostWorkplace.RemoveModule(editorModule);
+                        (_targetPanel ?? _host.HostWorkplace).RemoveModule(editorModule);
                     }
-                    _host.HostWorkplace.ShowModule(_host);
+                    if (_host != null)
+                    {
+                        _host.HostWorkplace.ShowModule(_host);
+                    }
                     if (EntitiesRefreshed(null))
                     {
                         _viewer.SelectedItem = entity;
