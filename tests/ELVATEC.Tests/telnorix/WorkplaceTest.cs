@@ -49,9 +49,10 @@ namespace ELVATEC.Tests.Telnorix
             Assert.AreEqual(1, list.Refreshed);
 
             var single = new SingleModule();
-            workplace.LoadModule(single);
+            workplace.LoadModule(single, null, false);
             Assert.AreSame(single, workplace.LoadModule(new SingleModule()), "a singleton is loaded once");
             Assert.AreSame(single, workplace.ActiveModule);
+            Assert.IsTrue(single.Visible, "the singleton loaded hidden is shown");
             Assert.IsTrue(workplace.UnloadAllModules());
             Assert.AreEqual(0, workplace.ModulesCount);
         }

@@ -34,6 +34,11 @@ namespace telnorix.WebGUI.UIPanel.Controllers
                 if(module.Singelton)
                 {
                     res = GetModuleOfType(workplace, module.GetType());
+                    if (res != null && loadVisible)
+                    {
+                        ((Control)res).Show();
+                        ((Control)res).BringToFront();
+                    }
                 }
 
                 if (res == null)
