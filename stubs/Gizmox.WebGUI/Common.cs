@@ -1,4 +1,4 @@
-// Stand-in for Visual WebGui (Gizmox.WebGUI.Common.*): the interfaces of the session context and the resource handles.
+// Stand-in for Visual WebGui (Gizmox.WebGUI.Common.*): the interfaces of the session context, the gateways and the resource handles.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -29,6 +29,13 @@ namespace Gizmox.WebGUI.Common.Interfaces
         void Terminate(bool force);
     }
 
+    /// <summary>A component that answers the browser's requests to its gateway URL (see GatewayReference).</summary>
+    public interface IGatewayComponent
+    {
+        /// <summary>Writes the answer to the action to objContext.HttpContext.Response.</summary>
+        void ProcessRequest(IContext objContext, string strAction);
+    }
+
     public interface IControl
     {
         IEnumerable Controls { get; }
@@ -37,6 +44,29 @@ namespace Gizmox.WebGUI.Common.Interfaces
     public interface IForm
     {
         IEnumerable Forms { get; }
+    }
+}
+
+namespace Gizmox.WebGUI.Common.Gateways
+{
+    using Gizmox.WebGUI.Common.Interfaces;
+
+    /// <summary>The URL, in the current session, of a gateway component's action (Gateways/&lt;n&gt;/&lt;action&gt;.wgx).</summary>
+    public class GatewayReference
+    {
+        private readonly string _url;
+
+        public GatewayReference(IGatewayComponent component, string action)
+        {
+            var gateways = Gizmox.WebGUI.Forms.Context.Current.Gateways;
+            if (!gateways.Contains(component)) gateways.Add(component);
+            _url = string.Format("Gateways/{0}/{1}.wgx", gateways.IndexOf(component), action);
+        }
+
+        public override string ToString()
+        {
+            return _url;
+        }
     }
 }
 

@@ -8,7 +8,8 @@
 //  - ctx.OpenForms (shown, not yet closed, in opening order), ctx.Find(name) (a Control or ToolBarButton by Name, an unnamed control by Text,
 //    newest form first), ctx.FindTimers() (timers by field name, else "<control>.RegisteredTimers[i]"),
 //    ctx.MessageBoxes (pending MessageBoxWindow: Message/Text/Buttons; Answer(DialogResult) runs the callback),
-//    ctx.OpenedLinks (Link.Open calls), ctx.RedirectUrl, ctx.Terminated.
+//    ctx.OpenedLinks (Link.Open calls), ctx.RedirectUrl, ctx.Terminated; ctx.RequestGateway(url) asks a gateway URL
+//    that was opened (GatewayReference) of its component and returns the response (headers, body, FileName).
 //  - User events: Control.PerformClick/PerformDoubleClick, setting Text/Checked/SelectedIndex/SelectedItem (the
 //    setters raise the change events), TextBox.PerformEnterKeyDown, DataGridView.PerformCellClick/
 //    PerformCellDoubleClick/PerformColumnHeaderClick, TreeView.PerformNodeClick/PerformNodeDoubleClick,
@@ -24,6 +25,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
@@ -78,6 +80,7 @@ namespace Gizmox.WebGUI.Forms
             OpenForms = new List<Form>();
             MessageBoxes = new List<MessageBoxWindow>();
             OpenedLinks = new List<KeyValuePair<string, LinkParameters>>();
+            Gateways = new List<IGatewayComponent>();
         }
 
         /// <summary>The session being served (a default one is made on first use).</summary>
@@ -151,6 +154,29 @@ namespace Gizmox.WebGUI.Forms
         public List<MessageBoxWindow> MessageBoxes { get; private set; }
 
         public List<KeyValuePair<string, LinkParameters>> OpenedLinks { get; private set; }
+
+        /// <summary>The components a GatewayReference was made for, by number.</summary>
+        public List<IGatewayComponent> Gateways { get; private set; }
+
+        /// <summary>The browser's request to a gateway URL of this session, answered by its component; null for another URL.</summary>
+        public GatewayResponse RequestGateway(string url)
+        {
+            Match match = Regex.Match(url, @"^Gateways/(\d+)/(\w+)\.wgx$");
+            if (!match.Success) return null;
+            var response = new GatewayResponse(url);
+            HttpContext page = _httpContext;
+            _httpContext = new HttpContext(response);
+            try
+            {
+                Gateways[int.Parse(match.Groups[1].Value)].ProcessRequest(this, match.Groups[2].Value);
+                _httpContext.Response.Flush();
+            }
+            finally
+            {
+                _httpContext = page;
+            }
+            return response;
+        }
 
         public string RedirectUrl { get; private set; }
 
@@ -254,6 +280,47 @@ namespace Gizmox.WebGUI.Forms
             }
 
             public override string GetServerName() { return "localhost"; }
+        }
+
+        /// <summary>The answer to a gateway request as the browser gets it.</summary>
+        public class GatewayResponse : SimpleWorkerRequest
+        {
+            private readonly MemoryStream _body = new MemoryStream();
+
+            public GatewayResponse(string url) : base(url, string.Empty, TextWriter.Null)
+            {
+                Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            }
+
+            public Dictionary<string, string> Headers { get; private set; }
+
+            public byte[] Body { get { return _body.ToArray(); } }
+
+            /// <summary>The file name of the Content-Disposition header (filename*=UTF-8''...), or null.</summary>
+            public string FileName
+            {
+                get
+                {
+                    string disposition;
+                    Match match = Regex.Match(Headers.TryGetValue("Content-Disposition", out disposition) ? disposition : string.Empty, "filename\\*=UTF-8''(.*)$");
+                    return match.Success ? Uri.UnescapeDataString(match.Groups[1].Value) : null;
+                }
+            }
+
+            public override void SendResponseFromMemory(byte[] data, int length) { _body.Write(data, 0, length); }
+
+            public override void SendResponseFromFile(string filename, long offset, long length)
+            {
+                using (FileStream file = File.OpenRead(filename))
+                {
+                    file.Position = offset;
+                    file.CopyTo(_body);
+                }
+            }
+
+            public override void SendKnownResponseHeader(int index, string value) { Headers[GetKnownResponseHeaderName(index)] = value; }
+
+            public override void SendUnknownResponseHeader(string name, string value) { Headers[name] = value; }
         }
 
         #endregion

@@ -275,6 +275,11 @@ namespace Gizmox.WebGUI.Forms
         {
             Context.Current.OpenedLinks.Add(new KeyValuePair<string, LinkParameters>(url, parameters));
         }
+
+        public static void Open(Gizmox.WebGUI.Common.Gateways.GatewayReference reference)
+        {
+            Open(reference.ToString(), null);
+        }
     }
 
     public class ClientStorage : Component

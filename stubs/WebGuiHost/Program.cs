@@ -310,16 +310,15 @@ namespace WebGuiHost
 
         private static void Download(string url)
         {
-            var uri = new Uri(url);
-            if (!uri.IsFile)
+            Context.GatewayResponse response = _ctx.RequestGateway(url);
+            if (response == null)
             {
                 Console.WriteLine("--- link opened: " + url);
                 return;
             }
-            string name = Path.GetFileName((HttpUtility.ParseQueryString(uri.Query)["name"] ?? uri.LocalPath).Replace('\\', '/'));
             Directory.CreateDirectory(Downloads);
-            string saved = Path.Combine(Downloads, name);
-            File.Copy(uri.LocalPath, saved, true);
+            string saved = Path.Combine(Downloads, Path.GetFileName(response.FileName));
+            File.WriteAllBytes(saved, response.Body);
             Console.WriteLine("--- download saved: " + saved);
         }
 

@@ -51,6 +51,15 @@ namespace ELVATEC.Tests.Jobs
             return main;
         }
 
+        /// <summary>The browser fetches the download the screen last started and saves it in the temp folder under its name.</summary>
+        public static string Download()
+        {
+            Context.GatewayResponse response = Context.Current.RequestGateway(Context.Current.OpenedLinks.Last().Key);
+            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), response.FileName);
+            System.IO.File.WriteAllBytes(saved, response.Body);
+            return saved;
+        }
+
         public static int LastDiaryKey()
         {
             return TestDb.Scalar<int>("SELECT coalesce(max(tdr_key), 0) FROM t_diary");

@@ -56,7 +56,7 @@ namespace ELVATEC.Tests.Jobs
 
             Find<Button>("btnPDF").PerformClick();
 
-            string file = new Uri(Context.Current.OpenedLinks.Single().Key).LocalPath;
+            string file = Browser.Download();
             Assert.AreEqual(".pdf", Path.GetExtension(file));
             Assert.AreEqual("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(file), 0, 4));
             File.Delete(file);

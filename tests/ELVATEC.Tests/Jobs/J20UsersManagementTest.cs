@@ -64,12 +64,6 @@ namespace ELVATEC.Tests.Jobs
             return text.ToString();
         }
 
-        /// <summary>The file the screen last handed to the browser for download.</summary>
-        public static string LastDownload()
-        {
-            return new System.Uri(Context.Current.OpenedLinks.Last().Key).LocalPath;
-        }
-
         public static int DiaryRows(int after, int rowType, string like)
         {
             return TestDb.Scalar<int>("SELECT count(*)::int FROM t_diary WHERE tdr_key > @p0 AND tdr_row_type_id = @p1 AND tdr_description LIKE @p2", after, rowType, like);

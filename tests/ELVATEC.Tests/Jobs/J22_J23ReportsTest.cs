@@ -51,7 +51,7 @@ namespace ELVATEC.Tests.Jobs
 
             UsersScreens.Click("btnPDF");
 
-            _pdf = UsersScreens.LastDownload();
+            _pdf = Browser.Download();
             StringAssert.StartsWith(Path.GetFileName(_pdf), "users_");
             string text = UsersScreens.PdfText(_pdf);
             StringAssert.Contains(text, "Generato da: Sistema Amministratore");
@@ -75,7 +75,7 @@ namespace ELVATEC.Tests.Jobs
 
             UsersScreens.Click("btnPDF");
 
-            _pdf = UsersScreens.LastDownload();
+            _pdf = Browser.Download();
             string text = UsersScreens.PdfText(_pdf);
             StringAssert.Contains(text, "F3\\t=\\tVolontariato");
             StringAssert.Contains(text, "F3\nZzzzj22\nUtente\nPresente\nzzj22@example.org\n");

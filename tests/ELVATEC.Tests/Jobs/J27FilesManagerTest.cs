@@ -62,7 +62,9 @@ namespace ELVATEC.Tests.Jobs
 
             string url = TestDb.Scalar<string>("SELECT tff_url FROM t_files_and_folders WHERE tff_key > @p0 AND tff_name = 'zzj27.txt'", _lastItem);
             grid.PerformCellClick(2, grid.Columns["colDnload"].Index);
-            Assert.AreEqual(Path.GetFullPath(DirPathHelper.getInstallPath() + url), new System.Uri(Context.Current.OpenedLinks.Last().Key).LocalPath);
+            string saved = Browser.Download();
+            Assert.AreEqual("zzj27.txt|Modulo J27", Path.GetFileName(saved) + "|" + File.ReadAllText(saved));
+            File.Delete(saved);
             grid.PerformCellClick(3, grid.Columns["colDnload"].Index);
             Assert.AreEqual("http://www.example.org", Context.Current.OpenedLinks.Last().Key);
 

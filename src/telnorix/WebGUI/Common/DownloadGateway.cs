@@ -1,14 +1,17 @@
 using System;
 using System.IO;
+using System.Web;
+using Gizmox.WebGUI.Common.Gateways;
+using Gizmox.WebGUI.Common.Interfaces;
 using Gizmox.WebGUI.Forms;
 
 namespace telnorix.WebGUI.Common
 {
     /// <summary>
-    /// Sends a server file to the browser. The browser is sent to the file's URL
-    /// (file:///…?name=&lt;download name&gt;[&amp;attachment=1]), which it saves under the download name.
+    /// Sends a server file to the browser. The browser is sent to the gateway's URL, whose request
+    /// the gateway answers with the file's content under the download name.
     /// </summary>
-    public class DownloadGateway
+    public class DownloadGateway : IGatewayComponent
     {
         public DownloadGateway(string path)
             : this(path, Path.GetFileName(path), false)
@@ -40,9 +43,16 @@ namespace telnorix.WebGUI.Common
             {
                 throw new FileNotFoundException("File to download not found", FilePath);
             }
-            string url = String.Format("{0}?name={1}{2}", new Uri(Path.GetFullPath(FilePath)).AbsoluteUri,
-                Uri.EscapeDataString(DownloadName), Attachment ? "&attachment=1" : string.Empty);
-            Link.Open(url);
+            Link.Open(new GatewayReference(this, "download"));
+        }
+
+        public void ProcessRequest(IContext objContext, string strAction)
+        {
+            HttpResponse response = objContext.HttpContext.Response;
+            response.ContentType = MimeMapping.GetMimeMapping(DownloadName);
+            response.AddHeader("Content-Disposition", String.Format("{0}; filename*=UTF-8''{1}",
+                Attachment ? "attachment" : "inline", Uri.EscapeDataString(DownloadName)));
+            response.WriteFile(FilePath);
         }
     }
 }
