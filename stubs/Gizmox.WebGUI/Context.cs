@@ -9,7 +9,7 @@
 //    newest form first), ctx.FindTimers() (timers by field name, else "<control>.RegisteredTimers[i]"),
 //    ctx.MessageBoxes (pending MessageBoxWindow: Message/Text/Buttons; Answer(DialogResult) runs the callback),
 //    ctx.OpenedLinks (Link.Open calls), ctx.RedirectUrl, ctx.Terminated; ctx.RequestGateway(url) asks a gateway URL
-//    that was opened (GatewayReference) of its component and returns the response (headers, body, FileName).
+//    that was opened (GatewayReference) of its component and returns the response (Body, FileName).
 //  - User events: Control.PerformClick/PerformDoubleClick, setting Text/Checked/SelectedIndex/SelectedItem (the
 //    setters raise the change events), TextBox.PerformEnterKeyDown, DataGridView.PerformCellClick/
 //    PerformCellDoubleClick/PerformColumnHeaderClick, TreeView.PerformNodeClick/PerformNodeDoubleClick,
@@ -286,13 +286,9 @@ namespace Gizmox.WebGUI.Forms
         public class GatewayResponse : SimpleWorkerRequest
         {
             private readonly MemoryStream _body = new MemoryStream();
+            private readonly Dictionary<string, string> _headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-            public GatewayResponse(string url) : base(url, string.Empty, TextWriter.Null)
-            {
-                Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            }
-
-            public Dictionary<string, string> Headers { get; private set; }
+            public GatewayResponse(string url) : base(url, string.Empty, TextWriter.Null) { }
 
             public byte[] Body { get { return _body.ToArray(); } }
 
@@ -302,7 +298,7 @@ namespace Gizmox.WebGUI.Forms
                 get
                 {
                     string disposition;
-                    Match match = Regex.Match(Headers.TryGetValue("Content-Disposition", out disposition) ? disposition : string.Empty, "filename\\*=UTF-8''(.*)$");
+                    Match match = Regex.Match(_headers.TryGetValue("Content-Disposition", out disposition) ? disposition : string.Empty, "filename\\*=UTF-8''(.*)$");
                     return match.Success ? Uri.UnescapeDataString(match.Groups[1].Value) : null;
                 }
             }
@@ -318,9 +314,9 @@ namespace Gizmox.WebGUI.Forms
                 }
             }
 
-            public override void SendKnownResponseHeader(int index, string value) { Headers[GetKnownResponseHeaderName(index)] = value; }
+            public override void SendKnownResponseHeader(int index, string value) { _headers[GetKnownResponseHeaderName(index)] = value; }
 
-            public override void SendUnknownResponseHeader(string name, string value) { Headers[name] = value; }
+            public override void SendUnknownResponseHeader(string name, string value) { _headers[name] = value; }
         }
 
         #endregion
